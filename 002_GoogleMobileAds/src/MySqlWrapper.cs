@@ -1,0 +1,10 @@
+using UnityEngine; 
+using System.Security.Cryptography;
+using MySql.Data.MySqlClient;
+
+
+public class MySqlWrapper : MonoBehaviour {
+
+	public void AttemptLoginAndUpdate() {
+	}
+}

@@ -1,0 +1,32 @@
+using GoogleMobileAds.Common;
+using GoogleMobileAds.Api;
+
+/// <summary>
+/// Members have implicit values 0 to 12, in declaration order.
+/// </summary>
+public enum ControllerButtons
+{
+	LAS_BUTTON, 
+	RAS_BUTTON,
+	BUTX,
+	BUTY,
+	BUTA,
+	BUTB,
+	UP,
+	DOWN,
+	LEFT,
+	RIGHT,
+	LEFTTOP,
+	RIGHTTOP,
+	PAUSE
+};
+
+public enum ControllerAnalogs
+{
+	LEFTX,
+	LEFTY,
+	RIGHTX,
+	RIGHTY,
+	LEFTTRIGGER,
+	RIGHTTRIGGER
+}
