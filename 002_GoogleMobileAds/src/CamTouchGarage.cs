@@ -111,7 +111,7 @@ public class CamTouchGarage : MonoBehaviour {
 					}
 				}
 			}
-			if (MainGameplay.controller_connected) {
+			if (MainMenu.controller_connected) {
 				x += Input.GetAxis ("CamX") * xSpeed;
 				y -= Input.GetAxis ("CamY") * ySpeed;
 			}

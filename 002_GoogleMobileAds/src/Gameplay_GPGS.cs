@@ -43,6 +43,11 @@ public class Gameplay_GPGS : MonoBehaviour {
 
         for (int i = 0; i < uiplayers.Count; i++)
         {
+            VehicleMultiplayer truck = ((GameObject)Instantiate(Resources.Load("VehiclesMultiplayer/car" + uiplayers[i].veh_id), main_gameplay.spawnPos.position, main_gameplay.spawnPos.rotation)).GetComponent<VehicleMultiplayer>();
+            truck.participant_id = uiplayers[i].p_id;
+            truck.username = uiplayers[i].val_name;
+            truck.nameplate_text.text = uiplayers[i].plate_text;
+            players.Add(truck);
         }
 
         // Every UIPlayer came from g, so this destroys g itself. g must have at least one

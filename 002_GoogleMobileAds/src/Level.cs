@@ -22,6 +22,7 @@ public class Level : MonoBehaviour {
 	static public int dest_city = 0;
 	static public int cargo_id = 0;
 	static public int reward = 0;
+	public enum DrivingMode { TIT, BUTT, STEER, MANUAL }
 
 	static public float GetVolume() {
 		//variable declaration

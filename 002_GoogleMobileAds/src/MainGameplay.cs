@@ -305,6 +305,7 @@ public class MainGameplay : MonoBehaviour
             tempMap = GameObject.Find(SceneManager.GetSceneByBuildIndex(Level.map).name);
             btn_mpstats.SetActive(false);
         }
+        Level.map -= 4;
         map = tempMap.GetComponent<Map>();
         spawnPos = map.spawn_point;
 
@@ -354,7 +355,8 @@ public class MainGameplay : MonoBehaviour
         main_camera.UpdateTargets();
 
         //Setup spawn filters
-        Level.SetWeather(0);
+        Level.SetWeather(Level.multiplayer == 1 ? (int)Level.multiplayer_weather : Level.freeride == 1 ? (int)Level.freeride_weather : 0);
+        if (Level.multiplayer == 1 || Level.freeride == 1) sky_script.Cycle.Hour = Level.multiplayer == 1 ? Level.multiplayer_day_night_time : Level.freeride_day_night_time;
         Weather();
         //WORLD CREATOR
         int min_spawn_dist = 120;

@@ -595,7 +595,7 @@ public class MainMenu : MonoBehaviour {
 			owned_cars = owned_cars + Level.GetPurchasedVehicle(i,0).ToString()+",";
 		}
 		CloudSaveMessage message = new CloudSaveMessage();
-		message.xp = Level.GetTotalXP();
+		message.Experience = Level.GetTotalXP();
 		message.coins = Level.GetMoney();
 		message.level = Level.GetLevel();
 		message.owned_cars = owned_cars;
@@ -621,7 +621,7 @@ private void loadSnapshotSucceededEvent( GPGSnapshot snapshot )
 	Debug.Log("entered snapshot...");
 
 		CloudSaveMessage message = CloudSaveMessage.Deserialize(snapshot.snapshotData);
-		Level.SetTotalXP(message.xp);
+		Level.SetTotalXP(message.Experience);
 		Level.SetMoney(message.coins);
 		Level.SetLevel(message.level);
 		string[] v= message.owned_cars.Split(',');
@@ -632,9 +632,9 @@ private void loadSnapshotSucceededEvent( GPGSnapshot snapshot )
 		}
 
 			if(Level.GetMoney() == 0){
-			val_coins.text = "0";
+			val_money.text = "0";
 			}else{
-			val_coins.text = Level.GetMoney().ToString("#,###");
+			val_money.text = Level.GetMoney().ToString("#,###");
 			}
 			
 			if(Level.GetTotalXP()==0){

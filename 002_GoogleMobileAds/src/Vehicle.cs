@@ -945,7 +945,7 @@ public class Vehicle : MonoBehaviour {
 			sound_blink.Stop();
 			if(Level.multiplayer==1)
 			{
-				main.multiplayer_gpgs.SendVehicleStats(-50,20,-50,-50,-50,main.curr_money);
+				main.multiplayer_gpgs.SendVehicleStats(-50,10,-50,-50,-50,main.curr_money);
 			}
 		}
 		else
@@ -954,7 +954,7 @@ public class Vehicle : MonoBehaviour {
 			sound_blink.Play();
 			if(Level.multiplayer==1)
 			{
-				main.multiplayer_gpgs.SendVehicleStats(-50,10,-50,-50,-50,main.curr_money);
+				main.multiplayer_gpgs.SendVehicleStats(-50,20,-50,-50,-50,main.curr_money);
 			}
 		}
 	}

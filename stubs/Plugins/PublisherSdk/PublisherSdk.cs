@@ -1,0 +1,34 @@
+// Stand-in for the publisher SDKs (SochoSdk, CytarenSdk, MoreGames): interstitials and cross-promotion show nothing (no games listed); a rewarded video prints "video" and runs its callback.
+using System;
+using UnityEngine;
+
+public static class SochoSdk
+{
+	public static void PlayVideo(Action onFinished)
+	{
+		Engine.Print("video");
+		if (onFinished != null) onFinished();
+	}
+}
+
+public class CytarenSdk
+{
+	public static readonly CytarenSdk Instance = new CytarenSdk();
+	public void ShowInterstitial() {}
+	public void OpenMoreGame() {}
+}
+
+public class MoreGames
+{
+	public static readonly MoreGames Instance = new MoreGames();
+	public static int count = 0;
+	public Texture[] big_sprite = new Texture[3];
+	public Texture GetBannerIconTexture(int index) { return null; }
+	public string GetBannerTitle(int index) { return ""; }
+	public Texture GetNormalIconTexture(int index) { return null; }
+	public string GetMoreGameTitle(int index) { return ""; }
+	public string GetMoreGameDes(int index) { return ""; }
+	public void ClickSpecialUrl(int index) {}
+	public void ClickUrl(int index) {}
+	public void CloseMoreGames() {}
+}
