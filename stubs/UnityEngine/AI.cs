@@ -8,7 +8,6 @@ namespace UnityEngine.AI
 		internal Vector3[] pts = new Vector3[0];
 		public Vector3[] corners { get { return (Vector3[])pts.Clone(); } }
 		public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
-		public void ClearCorners() { pts = new Vector3[0]; status = NavMeshPathStatus.PathInvalid; }
 	}
 
 	public static class NavMesh

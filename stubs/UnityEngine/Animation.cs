@@ -28,9 +28,7 @@ namespace UnityEngine
 		public bool Play() { return Play(states.Count > 0 ? states.Keys.First() : ""); }
 		public bool Play(string animation) { Stop(); this[animation].Start(); return true; }
 		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
 		public void Stop() { foreach (var s in states.Values) { s.enabled = false; s.time = 0; } }
-		public void Stop(string name) { AnimationState s; if (states.TryGetValue(name, out s)) { s.enabled = false; s.time = 0; } }
 	}
 
 	public struct AnimatorStateInfo

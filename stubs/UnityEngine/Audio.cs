@@ -14,17 +14,13 @@ namespace UnityEngine
 	// A source without a clip plays for a nominal 1 s.
 	public class AudioSource : Behaviour
 	{
-		float start, played; bool playing, paused;
+		float start; bool playing;
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f, spatialBlend, minDistance = 1f, maxDistance = 500f;
-		public bool loop, mute, ignoreListenerPause;
-		float Elapsed { get { return paused ? played : played + (Time.time - start); } }
-		public bool isPlaying { get { return playing && !paused && (loop || Elapsed * Mathf.Abs(pitch) < (clip != null ? clip.length : 1f)); } }
-		public void Play() { playing = true; paused = false; played = 0; start = Time.time; }
-		public void Stop() { playing = false; paused = false; }
-		public void Pause() { if (!paused) { played = Elapsed; paused = true; } }
-		public void UnPause() { if (paused) { paused = false; start = Time.time; } }
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+		public float volume = 1f, spatialBlend, minDistance = 1f;
+		public bool loop, ignoreListenerPause;
+		public bool isPlaying { get { return playing && (loop || Time.time - start < (clip != null ? clip.length : 1f)); } }
+		public void Play() { playing = true; start = Time.time; }
+		public void Stop() { playing = false; }
 	}
 
 	public sealed class AudioListener : Behaviour

@@ -186,7 +186,7 @@ namespace UnityEngine
 		internal static AsyncOperation RequestLoad(int index, LoadSceneMode mode, bool async)
 		{
 			var op = new AsyncOperation { index = index, mode = mode };
-			if (!scenes.ContainsKey(index)) { Debug.LogError("Scene " + index + " couldn't be loaded: not registered"); op.isDone = true; op.progress = 1f; return op; }
+			if (!scenes.ContainsKey(index)) { Console.Error.WriteLine("Scene " + index + " couldn't be loaded: not registered"); op.isDone = true; op.progress = 1f; return op; }
 			if (!async && !inFrame) { Load(index, mode); op.isDone = true; op.progress = 1f; return op; }
 			if (!async) { op.ticks = 1; op.progress = 0.9f; }
 			loads.Add(op);

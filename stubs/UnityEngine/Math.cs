@@ -260,7 +260,6 @@ namespace UnityEngine
 		public float yMax { get { return y + height; } }
 		public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } }
 		public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
-		public bool Contains(Vector3 p) { return Contains((Vector2)p); }
 		public override string ToString() { return "(x:" + x.ToString("F2", CultureInfo.InvariantCulture) + ", y:" + y.ToString("F2", CultureInfo.InvariantCulture) + ", width:" + width.ToString("F2", CultureInfo.InvariantCulture) + ", height:" + height.ToString("F2", CultureInfo.InvariantCulture) + ")"; }
 	}
 

@@ -91,7 +91,7 @@ namespace UnityEngine
 				o.id = ++nextId; o.destroyed = false; o.m_name = original.m_name + "(Clone)";
 				return o;
 			}
-			var map = new Dictionary<object, object>();
+			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<KeyValuePair<Component, Component>>();
 			var copy = CopyTree(srcGo, map, pairs);
 			foreach (var p in pairs) CopyFields(p.Key, p.Value, map);

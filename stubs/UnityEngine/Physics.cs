@@ -14,10 +14,10 @@ namespace UnityEngine
 		internal virtual Bounds WorldBounds() { return Box(Vector3.zero, Vector3.one); }
 		internal Bounds Box(Vector3 c, Vector3 size)
 		{
-			var t = transform; var h = size * 0.5f;
-			var b = new Bounds(t.TransformPoint(c), Vector3.zero);
-			for (int i = 0; i < 8; i++) b.Encapsulate(t.TransformPoint(c + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z)));
-			return b;
+			var t = transform; var q = t.rotation; var h = Vector3.Scale(size * 0.5f, t.lossyScale);
+			Vector3 x = q * new Vector3(h.x, 0, 0), y = q * new Vector3(0, h.y, 0), z = q * new Vector3(0, 0, h.z);
+			var e = new Vector3(Math.Abs(x.x) + Math.Abs(y.x) + Math.Abs(z.x), Math.Abs(x.y) + Math.Abs(y.y) + Math.Abs(z.y), Math.Abs(x.z) + Math.Abs(y.z) + Math.Abs(z.z));
+			return new Bounds(t.TransformPoint(c), e * 2f);
 		}
 	}
 	public class BoxCollider : Collider
@@ -129,13 +129,22 @@ namespace UnityEngine
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { if (ignore) ignored.Add(Key(a, b)); else ignored.Remove(Key(a, b)); }
 		internal static void Clear() { ignored.Clear(); touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
-		static List<Collider> Live() { var r = new List<Collider>(); foreach (var g in Engine.SceneObjects()) if (g.activeInHierarchy) foreach (var c in g.comps) { var k = c as Collider; if (k != null && k.enabled) r.Add(k); } return r; }
+		static List<Collider> Live() { return Live(null); }
+		static List<Collider> Live(List<Rigidbody> bodies)
+		{
+			var r = new List<Collider>();
+			foreach (var g in Engine.SceneObjects())
+				if (g.activeInHierarchy)
+					foreach (var c in g.comps) { var k = c as Collider; if (k != null && k.enabled) r.Add(k); else if (bodies != null && c is Rigidbody) bodies.Add((Rigidbody)c); }
+			return r;
+		}
 
 		// One fixed step: bodies move by velocity, then overlap starts/ends of collider boxes fire trigger and collision messages.
 		internal static void Step(float dt)
 		{
-			foreach (var g in Engine.SceneObjects().Where(g => g.activeInHierarchy).ToList()) foreach (var rb in g.comps.OfType<Rigidbody>().ToList()) rb.Step(dt);
-			var all = Live();
+			var rbs = new List<Rigidbody>();
+			var all = Live(rbs);
+			foreach (var rb in rbs) rb.Step(dt);
 			var body = all.Select(c => c.attachedRigidbody).ToList();
 			var box = all.Select(c => c.WorldBounds()).ToList();
 			var now = new Dictionary<long, KeyValuePair<Collider, Collider>>();
@@ -149,8 +158,9 @@ namespace UnityEngine
 					Collider a = all[i], b = all[j];
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (!trigger && body[i].isKinematic && (body[j] == null || body[j].isKinematic)) continue;
+					if (!box[i].Intersects(box[j])) continue;
 					long k = Key(a, b);
-					if (ignored.Contains(k) || !box[i].Intersects(box[j])) continue;
+					if (ignored.Contains(k)) continue;
 					var p = new KeyValuePair<Collider, Collider>(a, b);
 					now[k] = p;
 					if (!touching.ContainsKey(k)) enter.Add(p);

@@ -46,8 +46,9 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		internal int w, h;
+		public int width { get { return w; } }
+		public int height { get { return h; } }
 	}
 
 	public class Texture2D : Texture
@@ -56,9 +57,7 @@ namespace UnityEngine
 		public TextureFormat format { get; private set; }
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.format = format; Resize(width, height); }
-		public override int width { get { return base.width; } set { } }
-		public override int height { get { return base.height; } set { } }
-		public bool Resize(int width, int height) { base.width = width; base.height = height; px = new Color[width * height]; return true; }
+		public bool Resize(int width, int height) { w = width; h = height; px = new Color[width * height]; return true; }
 		public Color[] GetPixels(int miplevel = 0) { return (Color[])px.Clone(); }
 		public void SetPixels(Color[] colors, int miplevel = 0) { if (colors.Length == px.Length) px = (Color[])colors.Clone(); }
 		public Color GetPixel(int x, int y) { return px[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
@@ -101,23 +100,22 @@ namespace UnityEngine
 
 	public class TextMesh : Component
 	{
-		public string text { get; set; }
+		public string text { get; set; } = "";
 		public Color color { get; set; } = Color.white;
 	}
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public float farClipPlane = 1000f;
 		public int cullingMask = -1;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public float[] layerCullDistances = new float[32];
-		public static Camera main { get { return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
+		public static Camera main { get { return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); } }
 	}
 
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f;
 		public LightShadows shadows;
 	}
 
