@@ -15,6 +15,7 @@ public static class Host
 		if (Engine.ResourcesFolder == null) Engine.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 		Scenes.Register();
 		GameScenes.Register();
+		Promo.Register();
 		SceneManager.LoadScene(0);
 		Engine.Frame();
 	}

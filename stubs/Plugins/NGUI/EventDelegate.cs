@@ -1,16 +1,18 @@
-// Stand-in for the NGUI plug-in: EventDelegate (a target's method by name or a callback; a list runs in order).
+// Stand-in for the NGUI plug-in: EventDelegate (a target's method by name, serialized as in a prefab, so a copy calls the copy; or a callback, not copied; a list runs in order).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
-	MonoBehaviour mTarget;
-	string mMethodName;
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 	Callback mCall;
 
+	public EventDelegate() {}
 	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 	public EventDelegate(Callback call) { mCall = call; }
 

@@ -1,4 +1,4 @@
-// Stand-in for Prime31 AdMob (banner shows nothing) and Prime31 Utils.logObject (a debug log).
+// Stand-in for Prime31 AdMob (a banner shows nothing but prints "banner ad") and Prime31 Utils.logObject (a debug log).
 using UnityEngine;
 
 namespace Prime31
@@ -7,7 +7,7 @@ namespace Prime31
 
 	public static class AdMobAndroid
 	{
-		public static void createBanner(string adUnitId, AdMobAndroidAd type, AdMobAdPlacement placement) {}
+		public static void createBanner(string adUnitId, AdMobAndroidAd type, AdMobAdPlacement placement) { Engine.Print("banner ad"); }
 	}
 
 	public static class Utils

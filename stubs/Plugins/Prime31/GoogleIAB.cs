@@ -1,4 +1,4 @@
-// Stand-in for Prime31 Google billing: billing is supported, the inventory is empty, and every purchase fails (unpaid).
+// Stand-in for Prime31 Google billing: billing is supported, the inventory is empty, and every purchase fails (unpaid); a consumed product is printed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,7 +14,7 @@ namespace Prime31
 			Engine.Print("purchase " + sku + ": not paid");
 			GoogleIABManager.PurchaseFailed("not paid");
 		}
-		public static void consumeProduct(string sku) {}
+		public static void consumeProduct(string sku) { Engine.Print("consume " + sku); }
 	}
 
 	public static class GoogleIABManager

@@ -1,4 +1,4 @@
-// Stand-in for the publisher SDKs (SochoSdk, CytarenSdk, MoreGames): interstitials and cross-promotion show nothing (no games listed); a rewarded video prints "video" and runs its callback.
+// Stand-in for the publisher SDKs (SochoSdk, CytarenSdk, MoreGames): the interstitial and more-games screens are the prefabs "SdkInterstitial" and "SdkMoreGames" (no games listed); a rewarded video prints "video" and runs its callback.
 using System;
 using UnityEngine;
 
@@ -14,8 +14,18 @@ public static class SochoSdk
 public class CytarenSdk
 {
 	public static readonly CytarenSdk Instance = new CytarenSdk();
-	public void ShowInterstitial() {}
-	public void OpenMoreGame() {}
+	static GameObject interstitial;
+	internal static GameObject moreGames;
+	public void ShowInterstitial() { interstitial = Show(interstitial, "SdkInterstitial"); }
+	public void OpenMoreGame() { moreGames = Show(moreGames, "SdkMoreGames"); }
+
+	// The screen, made from its prefab the first time in a scene, is shown on top.
+	static GameObject Show(GameObject screen, string prefab)
+	{
+		if (screen == null) screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab));
+		screen.SetActive(true);
+		return screen;
+	}
 }
 
 public class MoreGames
@@ -30,5 +40,5 @@ public class MoreGames
 	public string GetMoreGameDes(int index) { return ""; }
 	public void ClickSpecialUrl(int index) {}
 	public void ClickUrl(int index) {}
-	public void CloseMoreGames() {}
+	public void CloseMoreGames() { if (CytarenSdk.moreGames != null) CytarenSdk.moreGames.SetActive(false); }
 }
