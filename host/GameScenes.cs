@@ -16,22 +16,14 @@ static class GameScenes
 		{
 			int m = n;
 			Engine.RegisterScene(4 + n, "map" + n, () => Map(m));
-		}
-		for (int n = 0; n < 5; n++)
-		{
-			int m = n;
-			Engine.RegisterPrefab("Vehicles/car" + n, () => Truck(m));
-			Engine.RegisterPrefab("VehiclesMultiplayer/car" + n, () => Remote(m));
-		}
-		for (int n = 1; n <= 7; n++)
-		{
-			int m = n;
-			Engine.RegisterPrefab("human" + n, () => Human(m));
-		}
-		for (int n = 1; n <= 6; n++)
-		{
-			int m = n;
-			Engine.RegisterPrefab("traffic" + n, () => Car(m));
+			if (n < 5)
+			{
+				Engine.RegisterPrefab("Vehicles/car" + n, () => Truck(m));
+				Engine.RegisterPrefab("VehiclesMultiplayer/car" + n, () => Remote(m));
+				Engine.RegisterPrefab("VehiclesGarage/car" + n, () => Showroom(m));
+			}
+			if (n > 0 && n < 8) Engine.RegisterPrefab("human" + n, () => Human(m));
+			if (n > 0 && n < 7) Engine.RegisterPrefab("traffic" + n, () => Car(m));
 		}
 		Engine.RegisterPrefab("bike", Bike);
 		Engine.RegisterPrefab("player", () => Done(Build.Add<UI_MenuPlayer>(O("player", null)).gameObject));
@@ -39,7 +31,7 @@ static class GameScenes
 		foreach (string p in LevelPrefabs())
 		{
 			string name = p;
-			Engine.RegisterPrefab("PrefabsLevels/" + name, () => Done(O(name, null)));
+			Engine.RegisterPrefab("PrefabsLevels/" + name, () => O("model", O(name, null)).transform.parent.gameObject);
 		}
 	}
 
@@ -88,11 +80,6 @@ static class GameScenes
 		foreach (string f in flags) Btn(f, parent);
 	}
 
-	static void Click(string name, GameObject parent, MonoBehaviour target, string method)
-	{
-		A<UIButton>(O(name, parent)).onClick.Add(new EventDelegate(target, method));
-	}
-
 	static FlyPanel Panel(string name, GameObject parent, bool hidden, out GameObject content)
 	{
 		FlyPanel p = A<FlyPanel>(O(name, parent));
@@ -138,19 +125,11 @@ static class GameScenes
 		return root;
 	}
 
-	static Transform[] Points(GameObject parent, float x, float z0, float z1, float step)
-	{
-		int n = (int)(Mathf.Abs(z1 - z0) / step) + 1;
-		Transform[] t = new Transform[n];
-		for (int i = 0; i < n; i++) t[i] = O("wp" + i, parent, x, 0, z0 + Mathf.Sign(z1 - z0) * step * i).transform;
-		return t;
-	}
-
 	static Waypoints Lane(string name, GameObject parent, float x, float z0, float z1, int cars)
 	{
 		Waypoints w = A<Waypoints>(O(name, parent));
 		w.max_cars = cars;
-		Points(w.gameObject, x, z0, z1, 20);
+		for (int i = 0; i <= (int)Mathf.Abs(z1 - z0) / 20; i++) O("wp" + i, w.gameObject, x, 0, z0 + Mathf.Sign(z1 - z0) * 20 * i);
 		return w;
 	}
 
@@ -210,7 +189,7 @@ static class GameScenes
 		main.val_gear_man = Label("val_gear_man", main.manual_gearbox);
 		Btns(main.manual_gearbox, "gear_up", "gear_down");
 		main.hshifter_gearbox = O("hshifter_gearbox", main.dashboard);
-		HShifter h = main.hShifter = A<HShifter>(O("hshifter", main.hshifter_gearbox));
+		HShifter h = main.hShifter = A<HShifter>(Box(O("hshifter", main.hshifter_gearbox), 4, 4, 4, true).gameObject);
 		h.main = main;
 		h.pointer = O("pointer", h.gameObject).transform;
 		h.container_collider = Box(O("container_collider", main.hshifter_gearbox), 100, 100, 100, true);
@@ -262,7 +241,7 @@ static class GameScenes
 		for (int i = 0; i < 4; i++)
 		{
 			cig.Glow[i] = O("glow" + i, cig.gameObject);
-			Click(modes[i], cig.gameObject, cig, modes[i]);
+			A<UIButton>(O(modes[i], cig.gameObject)).onClick.Add(new EventDelegate(cig, modes[i]));
 		}
 
 		main.Panels_Tutorial = new FlyPanel[4];
@@ -314,8 +293,6 @@ static class GameScenes
 		main.fuel_progress = A<UIProgressBar>(O("fuel_progress", ui));
 
 		foreach (GameObject r in new[] { m, cam, sky, main.minimap.gameObject, main.mainLoader.gameObject, ui }) Done(r);
-		main.vehicle = null;
-		main.vController = null;
 	}
 
 	// ---- map scene: a straight road along +z from the spawn point, world objects on it, lanes and sidewalks beside it ----
@@ -347,7 +324,7 @@ static class GameScenes
 		Box(O("speed_bump", root, 0, 0, 30, "speed_bump"), 8, 1, 1, true);
 		Barrier b = A<Barrier>(Box(O("barrier", root, 0, 0, 50, "barrier"), 8, 6, 4, true).gameObject);
 		b.anim = A<Animation>(b.gameObject);
-		A<SemaforPart>(Box(O("semafor", root, 0, 0, 70, "semaforOn"), 24, 6, 4, true).gameObject);
+		A<SemaforPart>(Box(O("semafor", root, 0, 0, 70, "semaforOn"), 24, 6, 4, true).gameObject).isOn = true;
 
 		CaleFerata cf = A<CaleFerata>(Box(O("railway_crossing", root, 0, 0, 250), 30, 6, 8, true).gameObject);
 		Box(O("caleferata", cf.gameObject, 0, 0, -40, "caleferata"), 8, 6, 4, true);
@@ -396,6 +373,7 @@ static class GameScenes
 		v.category = 2;
 		v.fuel_tank_capacity = v.current_fuel_left = 600;
 		v.wipers = A<Wipers>(O("wiper_blades", g));
+		v.wipers.blades = new[] { O("blade", v.wipers.gameObject).transform };
 		v.start_engine = A<AudioSource>(O("sound_start_engine", g));
 		v.sounds_air = new[] { A<AudioSource>(O("sound_air", g)) };
 		v.stops = Lights(g, "stop_light");
@@ -410,6 +388,16 @@ static class GameScenes
 		v.human_enter_door_point2 = O("human_enter_door_point2", g, 1.6f, 0, 0.5f).transform;
 		v.human_enter_inside_point = O("human_enter_inside_point", g, 0.5f, 0.8f, 0.5f).transform;
 		return Done(g);
+	}
+
+	static GameObject Showroom(int id)
+	{
+		ShowroomVehicle s = A<ShowroomVehicle>(O("car" + id, null));
+		s.hp = 150 + 50 * id;
+		s.torque = 400 + 150 * id;
+		s.weight = 1500 + 500 * id;
+		s.traction = id < 3 ? "RWD" : "AWD";
+		return Done(s.gameObject);
 	}
 
 	static GameObject Remote(int id)

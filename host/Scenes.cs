@@ -37,6 +37,7 @@ public static class Scenes
 		mm.futureAd = Build.Add<FutureAd>(root);
 		mm.mapConfigure = Build.Add<currMpaConfigure>(root);
 		vc.mainMenu = mp.mainMenu = iap.mainMenu = mm;
+		mm.selected_color = Color.green;
 
 		// Panels as MainMenu.SetPanel shows them; each main_obj carries its slide animation and a title label.
 		mm.panel_Start = Panel(rt, "PLAY", false);
