@@ -20,7 +20,7 @@ public static class Build
 		return c != null ? c : go.AddComponent<T>();
 	}
 
-	// Every serialized object reference still null in root's tree gets a blank placeholder beside its owner.
+	// Every serialized object reference still null in root's tree gets a blank placeholder beside its owner (hidden fields stay null, as Unity's loader leaves them).
 	public static void Fill(GameObject root) { Fill(root, 3); }
 
 	// The named fields of c get their placeholders under parent instead (so they show with that panel).
@@ -38,7 +38,7 @@ public static class Build
 		foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
 			for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute))
+					if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsDefined(typeof(HideInInspector))
 						&& (f.IsPublic || f.IsDefined(typeof(SerializeField))) && ReferenceEquals(f.GetValue(mb), null))
 					{
 						object v = Blank(f.FieldType, f.Name, mb.transform, depth);

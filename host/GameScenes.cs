@@ -105,7 +105,7 @@ static class GameScenes
 		return new[] { A<VehicleLight>(g) };
 	}
 
-	// Fill, then take back the placeholders of fields the code sets at run time: hidden ones (Unity's loader leaves them null) and game classes.
+	// Fill, then take back the placeholders of game classes that the code sets at run time.
 	static GameObject Done(GameObject root)
 	{
 		Build.Fill(root);
@@ -113,7 +113,7 @@ static class GameScenes
 			foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				Type t = f.FieldType;
-				if (!f.IsDefined(typeof(HideInInspector)) && t != typeof(MainGameplay) && t != typeof(Vehicle) && t != typeof(VehicleController) && t != typeof(AI_Human)
+				if (t != typeof(MainGameplay) && t != typeof(Vehicle) && t != typeof(VehicleController) && t != typeof(AI_Human)
 					&& t != typeof(AI_Pedestrians) && t != typeof(AI_Traffic) && t != typeof(AI_BikeTraffic) && t != typeof(Trailer) && t != typeof(TrailerMultiplayer)) continue;
 				Component c = f.GetValue(b) as Component;
 				if (c != null && c.transform.parent == b.transform && c.name == f.Name)
