@@ -48,6 +48,8 @@ public class Gameplay_GPGS : MonoBehaviour {
             truck.username = uiplayers[i].val_name;
             truck.nameplate_text.text = uiplayers[i].plate_text;
             players.Add(truck);
+            players_stats[i].id = uiplayers[i].p_id;
+            players_stats[i].username.text = uiplayers[i].val_name;
         }
 
         // Every UIPlayer came from g, so this destroys g itself. g must have at least one
