@@ -27,7 +27,7 @@ public static class Host
 		if (a.Length == 0 || a[0] == "quit") return "";
 		string arg = a.Length > 1 ? a[1] : "", rest = a.Length > 2 ? string.Join(" ", a, 2, a.Length - 2) : "";
 		GameObject go = null;
-		if (a[0] == "click" || a[0] == "press" || a[0] == "release" || a[0] == "slide" || a[0] == "type")
+		if (a[0] == "click" || a[0] == "press" || a[0] == "release" || a[0] == "slide" || a[0] == "type" || a[0] == "drag")
 		{
 			go = GameObject.Find(arg);
 			if (go == null) return "no " + arg;
@@ -40,6 +40,23 @@ public static class Host
 				case "press": case "release": go.SendMessage("OnPress", a[0] == "press", SendMessageOptions.DontRequireReceiver); break;
 				case "slide": go.GetComponent<UIProgressBar>().value = Num(rest); break;
 				case "type": UIInput input = go.GetComponent<UIInput>(); input.value = rest; input.Submit(); break;
+				case "drag":
+					GameObject to = GameObject.Find(rest);
+					if (to == null) return "no " + rest;
+					go.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+					go.transform.position = to.transform.position;
+					go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+					break;
+				case "touch":
+					bool up = arg == "up", down = Engine.Touches.Count == 0;
+					if (up && down) break;
+					Vector2 was = down ? Vector2.zero : Engine.Touches[0].position, at = up ? was : new Vector2(Num(arg), Num(rest));
+					Engine.Touches.Clear();
+					Engine.Touches.Add(new Touch { position = at, deltaPosition = down ? Vector2.zero : at - was, phase = up ? TouchPhase.Ended : down ? TouchPhase.Began : TouchPhase.Moved });
+					Engine.Frame();
+					Engine.Touches.Clear();
+					if (!up) Engine.Touches.Add(new Touch { position = at, phase = TouchPhase.Stationary });
+					break;
 				case "key":
 					KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
 					Engine.SetKey(k, true);
