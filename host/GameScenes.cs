@@ -344,11 +344,13 @@ static class GameScenes
 		tw.tumbleweeds = new[] { sm };
 
 		Tram tram = A<Tram>(O("tram", root, -40, 0, 0));
-		A<Rigidbody>(tram.gameObject);
+		A<Rigidbody>(tram.gameObject).drag = 1;
 		Box(tram.gameObject, 3, 3, 12, false);
 		tram.ray_F = O("ray_F", tram.gameObject, 0, 1, 7).transform;
 		GameObject tw0 = O("tram_waypoints", root);
-		tram.waypoints = new[] { O("wp0", tw0, -40, 0, 300).transform, O("wp1", tw0, -80, 0, 300).transform, O("wp2", tw0, -80, 0, 0).transform, O("wp3", tw0, -40, 0, 0).transform };
+		float[] loop = { -40, 0, -40, 80, -80, 80, -80, 0, -40, 0 };
+		tram.waypoints = new Transform[5];
+		for (int i = 0; i < 5; i++) tram.waypoints[i] = O("wp" + i, tw0, loop[2 * i], 0, loop[2 * i + 1]).transform;
 		Done(root);
 	}
 
@@ -356,6 +358,7 @@ static class GameScenes
 	static GameObject Truck(int id)
 	{
 		GameObject g = O("car" + id, null);
+		g.layer = 8;
 		Rigidbody rb = A<Rigidbody>(g);
 		Box(g, 2.4f, 3, 7, false);
 		Drivetrain dt = A<Drivetrain>(g);
@@ -446,7 +449,7 @@ static class GameScenes
 		Box(g, 2, 2, 4.5f, false);
 		AI_Car a = A<AI_Car>(g);
 		a.ray_F = O("ray_F", g, 0, 0.5f, 2.5f).transform;
-		a.myLayerMask = 1 << 11;
+		a.myLayerMask = 1 << 11 | 1 << 8;
 		return Done(g);
 	}
 
@@ -459,7 +462,7 @@ static class GameScenes
 		BikeRider b = A<BikeRider>(g);
 		b.anim = A<Animation>(g);
 		b.ray_F = O("ray_F", g, 0, 0.5f, 1.2f).transform;
-		b.myLayerMask = 1 << 11;
+		b.myLayerMask = 1 << 11 | 1 << 8;
 		return Done(g);
 	}
 }

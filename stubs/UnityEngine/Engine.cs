@@ -33,7 +33,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 		internal static readonly SceneData ddol = new SceneData { handle = -1, buildIndex = -1, name = "DontDestroyOnLoad", loaded = true };
 		internal static SceneData active, buildScene;
-		internal static int assetMode, building, frameCount, sceneHandles;
+		internal static int assetMode, building, frameCount, sceneHandles, physicsVersion;
 		internal static bool inFrame, inFixed;
 		internal static double time, fixedTime, unscaledTime;
 		internal static float timeScale = 1f, fixedDeltaTime = 0.02f, deltaTime;
@@ -163,7 +163,7 @@ namespace UnityEngine
 				foreach (var c in x.comps) RegisterComponent(c);
 			}
 		}
-		internal static void RegisterComponent(Component c) { var mb = c as MonoBehaviour; if (mb != null) behaviours.Add(mb); }
+		internal static void RegisterComponent(Component c) { var mb = c as MonoBehaviour; if (mb != null) behaviours.Add(mb); else if (c is Collider || c is Rigidbody) physicsVersion++; }
 
 		// Unity's serializer: serialized strings, arrays and lists of script components are never null.
 		internal static void SerializerDefaults(Component c)

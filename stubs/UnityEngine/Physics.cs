@@ -127,14 +127,18 @@ namespace UnityEngine
 		static long Key(Collider a, Collider b) { int x = Math.Min(a.id, b.id), y = Math.Max(a.id, b.id); return ((long)x << 32) | (uint)y; }
 		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { if (ignore) ignored.Add(Key(a, b)); else ignored.Remove(Key(a, b)); }
-		internal static void Clear() { ignored.Clear(); touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+		internal static void Clear() { bodiedVersion = -1; ignored.Clear(); touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
 		static List<Collider> Live() { return Live(null); }
+		// Objects holding a collider or rigidbody, in scene order; rebuilt when one is added.
+		static List<GameObject> bodied = new List<GameObject>();
+		static int bodiedVersion = -1;
 		static List<Collider> Live(List<Rigidbody> bodies)
 		{
+			if (bodiedVersion != Engine.physicsVersion) { bodiedVersion = Engine.physicsVersion; bodied = Engine.objects.Where(g => g.comps.Any(c => c is Collider || c is Rigidbody)).ToList(); }
 			var r = new List<Collider>();
-			foreach (var g in Engine.SceneObjects())
-				if (g.activeInHierarchy)
+			foreach (var g in bodied)
+				if (!g.destroyed && !g.isAsset && g.activeInHierarchy)
 					foreach (var c in g.comps) { var k = c as Collider; if (k != null && k.enabled) r.Add(k); else if (bodies != null && c is Rigidbody) bodies.Add((Rigidbody)c); }
 			return r;
 		}

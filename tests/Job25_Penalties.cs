@@ -1,0 +1,50 @@
+// Job 25: penalties as Vehicle codes them: crashes (traffic, bike, pedestrian), every 11th red-light exit.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class Job25_Penalties : OnMap
+{
+	[Fact]
+	public void CrashesCostMoneyAndShowPopup()
+	{
+		Career();
+		AI_Car car = Object.FindObjectsOfType<AI_Car>().First(c => c.transform.position.x < 0);
+		car.transform.position = new Vector3(0, 0, 25);
+		Do("press accelerate", "wait 4", "release accelerate");
+		Assert.Equal("Crashed -100$", Label("txt_popup"));
+		Assert.Equal(9900, Level.GetMoney());
+		BikeRider bike = Object.FindObjectOfType<BikeRider>();
+		MoveTo(bike.transform.position.z, bike.transform.position.x);
+		Do("wait 4");
+		Assert.Equal("Crashed -250$", Label("txt_popup"));
+		Assert.Equal(9550, Level.GetMoney());
+		Assert.True(bike.rider_ragdoll.activeSelf);
+		AI_Human h = Waving;
+		MoveTo(h.transform.position.z, h.transform.position.x);
+		Do("wait 4");
+		Assert.Equal("Crashed -500$", Label("txt_popup"));
+		Assert.Equal(9050, Level.GetMoney());
+		Assert.True(h.hit);
+	}
+
+	[Fact]
+	public void EveryEleventhRedLightExitShowsNotice()
+	{
+		Career();
+		SemaforPart light = Object.FindObjectOfType<SemaforPart>();
+		light.isOn = false;
+		light.red_time = 1000;
+		for (int i = 1; i <= 11; i++)
+		{
+			Assert.Null(Label("txt_popup"));
+			MoveTo(70);
+			Do("wait 0.1");
+			MoveTo(90);
+			Do("wait 0.1");
+		}
+		Do("wait 3");
+		Assert.Equal("Red light crossing!", Label("txt_popup"));
+		Assert.Equal(10000, Level.GetMoney());
+	}
+}
