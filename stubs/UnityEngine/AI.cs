@@ -1,13 +1,10 @@
 // Stand-in for the Unity engine: UnityEngine.AI (NavMeshAgent, NavMeshPath, NavMesh: a straight path) and the UnityEngine.Advertisements namespace.
 namespace UnityEngine.AI
 {
-	public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
-
 	public sealed class NavMeshPath
 	{
 		internal Vector3[] pts = new Vector3[0];
 		public Vector3[] corners { get { return (Vector3[])pts.Clone(); } }
-		public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
 	}
 
 	public static class NavMesh
@@ -15,7 +12,7 @@ namespace UnityEngine.AI
 		public const int AllAreas = -1;
 		public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int areaMask, NavMeshPath path)
 		{
-			path.pts = new[] { sourcePosition, targetPosition }; path.status = NavMeshPathStatus.PathComplete; return true;
+			path.pts = new[] { sourcePosition, targetPosition }; return true;
 		}
 	}
 

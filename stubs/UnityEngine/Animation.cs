@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		float t0, at;
 		float m_speed = 1f;
-		public string name { get; internal set; }
 		public bool enabled;
 		public float weight = 1f;
 		public float length { get { return 1f; } }
@@ -22,7 +21,7 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public AnimationState this[string name] { get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name }; return s; } }
+		public AnimationState this[string name] { get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState(); return s; } }
 		public bool isPlaying { get { return states.Values.Any(s => s.Playing); } }
 		public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.Playing; }
 		public bool Play() { return Play(states.Count > 0 ? states.Keys.First() : ""); }

@@ -10,8 +10,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1;
+		public Type m_Type0;
 		public RequireComponent(Type t) { m_Type0 = t; }
-		public RequireComponent(Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
 	}
 }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -18,30 +17,7 @@ namespace UnityEngine
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return go.GetComponentsInChildren(type, includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return go.GetComponentsInParent<T>(includeInactive); }
-
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { go.BroadcastMessage(methodName, value); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { go.BroadcastMessage(methodName, value, options); }
-		public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { go.SendMessageUpwards(methodName, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { go.SendMessageUpwards(methodName, value, options); }
 
 		// single: the component alone is destroyed (its object stays).
 		internal void DestroyNow(bool single)
@@ -62,7 +38,6 @@ namespace UnityEngine
 	{
 		internal bool m_enabled = true, awoken, isOn, started;
 		public bool enabled { get { return m_enabled; } set { if (m_enabled == value) return; m_enabled = value; UpdateState(); } }
-		public bool isActiveAndEnabled { get { return m_enabled && go != null && go.activeInHierarchy; } }
 
 		// Awake once the object is active in a scene; OnEnable/OnDisable whenever enabled-and-active changes.
 		internal void UpdateState()
@@ -92,38 +67,22 @@ namespace UnityEngine
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (go == null || !go.activeInHierarchy || destroyed) { Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!"); return null; }
-			var co = new Coroutine { owner = this, root = routine };
+			var co = new Coroutine { owner = this };
 			co.stack.Push(routine); routines++;
 			Engine.coroutines.Add(co);
 			co.Step();
 			return co;
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			var m = Messages.Find(GetType(), methodName, value != null);
-			var e = m == null ? null : m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null) as IEnumerator;
-			if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var co = StartCoroutine(e);
-			if (co != null) co.method = methodName;
-			return co;
-		}
-		public void StopCoroutine(IEnumerator routine) { Stop(c => c.root == routine); }
-		public void StopCoroutine(Coroutine routine) { Stop(c => c == routine); }
-		public void StopCoroutine(string methodName) { Stop(c => c.method == methodName); }
-		public void StopAllCoroutines() { Stop(c => true); }
-		void Stop(Func<Coroutine, bool> match)
+		public void StopAllCoroutines()
 		{
 			if (routines == 0) return;
-			foreach (var c in Engine.coroutines) if (c.owner == this && !c.done && match(c)) c.Finish();
+			foreach (var c in Engine.coroutines) if (c.owner == this && !c.done) c.Finish();
 		}
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Invocation { owner = this, method = methodName, at = Engine.time + time, rate = -1f }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Invocation { owner = this, method = methodName, at = Engine.time + time, rate = repeatRate }); }
 		public void CancelInvoke() { foreach (var i in Engine.invokes) if (i.owner == this) i.cancelled = true; }
 		public void CancelInvoke(string methodName) { foreach (var i in Engine.invokes) if (i.owner == this && i.method == methodName) i.cancelled = true; }
-		public bool IsInvoking() { return Engine.invokes.Any(i => i.owner == this && !i.cancelled); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && !i.cancelled && i.method == methodName); }
 	}
 
 	internal class Invocation { public MonoBehaviour owner; public string method; public double at; public float rate; public bool cancelled; }
@@ -131,7 +90,6 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -142,7 +100,7 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal MonoBehaviour owner; internal IEnumerator root; internal string method;
+		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait; internal int frame; internal double until; internal bool done;
 
@@ -197,8 +155,6 @@ namespace UnityEngine
 				}
 			return d[name] = r;
 		}
-		internal static MethodInfo Find(Type type, string name, bool withArg) { var r = Get(type, name); return withArg && r[1] != null ? r[1] : r[0] ?? r[1]; }
-		internal static bool Has(MonoBehaviour mb, string name) { var r = Get(mb.GetType(), name); return r[0] != null || r[1] != null; }
 		internal static bool Call(MonoBehaviour mb, string name, object arg, bool hasArg)
 		{
 			var r = Get(mb.GetType(), name);

@@ -71,7 +71,7 @@ namespace UnityEngine
 			PlayerPrefs.file = null; PlayerPrefs.Load(true);
 			Physics.Clear();
 			Random.InitState(0);
-			AudioListener.volume = 1f; AudioListener.pause = false; QualitySettings.SetQualityLevel(2); RenderSettings.fog = false; Screen.sleepTimeout = 0;
+			AudioListener.volume = 1f; AudioListener.pause = false; RenderSettings.fog = false; Screen.sleepTimeout = 0;
 		}
 
 		public static void Run(float seconds) { for (double t = 0; t + 1e-6 < seconds; t += FrameTime) Frame(); }

@@ -18,33 +18,27 @@ namespace UnityEngine
 		JoystickButton8, JoystickButton9, JoystickButton10, JoystickButton11, JoystickButton12, JoystickButton13, JoystickButton14, JoystickButton15
 	}
 
-	public enum SystemLanguage
-	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German,
-		Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian,
-		Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
-	}
+	public enum SystemLanguage { English, French, German, Italian, Spanish }
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum Space { World, Self }
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum Space { Self }
+	public enum ForceMode { Force = 0, Impulse = 1, Acceleration = 5 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum LightShadows { None, Hard, Soft }
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum LightShadows { None }
+	public enum TextureFormat { RGBA32 = 4 }
 
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		None = 0, FreezePosition = 14, FreezeRotation = 112
 	}
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
+		public int fingerId { get; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
+		public int tapCount { get; }
 	}
 }

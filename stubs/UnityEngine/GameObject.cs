@@ -21,22 +21,18 @@ namespace UnityEngine
 			m_name = name; tag = "Untagged";
 			tr = new Transform(); tr.go = this; comps.Add(tr);
 		}
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true)
 		{
 			isAsset = Engine.assetMode > 0;
 			if (!isAsset) scene_ = Engine.TargetScene();
 			Engine.Register(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name) { foreach (var t in components) AddComponent(t); }
 
 		public Transform transform { get { return tr; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return self && (tr.parent_ == null || tr.parent_.go.activeInHierarchy); } }
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) { if (self == value) return; self = value; RefreshTree(); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -60,22 +56,9 @@ namespace UnityEngine
 		public T GetComponent<T>() { foreach (var c in comps) if (c is T) return (T)(object)c; return default(T); }
 		public Component GetComponent(Type type) { foreach (var c in comps) if (type.IsInstanceOfType(c)) return c; return null; }
 		public T[] GetComponents<T>() { return comps.OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return comps.Where(type.IsInstanceOfType).ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var r = new List<Component>(); Collect(r, typeof(T), includeInactive); return r.Cast<T>().ToArray(); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { var r = new List<Component>(); Collect(r, type, includeInactive); return r.ToArray(); }
 		public T GetComponentInParent<T>() { for (var t = tr; t != null; t = t.parent_) { var c = t.go.GetComponent<T>(); if (c != null && t.go.activeInHierarchy) return c; } return default(T); }
-		public Component GetComponentInParent(Type type) { for (var t = tr; t != null; t = t.parent_) { var c = t.go.GetComponent(type); if (c != null && t.go.activeInHierarchy) return c; } return null; }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var r = new List<T>();
-			for (var t = tr; t != null; t = t.parent_) if (includeInactive || t.go.activeInHierarchy) r.AddRange(t.go.GetComponents<T>());
-			return r.ToArray();
-		}
 		internal void Collect(List<Component> r, Type type, bool inactive)
 		{
 			if (!inactive && !activeInHierarchy) return;
@@ -101,22 +84,11 @@ namespace UnityEngine
 			foreach (var g in Engine.SceneObjects()) if (g.m_name == name && g.activeInHierarchy) return g;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Send(new[] { this }, methodName, value, options); }
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { Send(GetComponentsInChildren<Transform>().Select(t => t.go), methodName, value, options); }
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { Send(GetComponentsInParent<Transform>().Select(t => t.go), methodName, value, options); }
 		static void Send(IEnumerable<GameObject> targets, string name, object value, SendMessageOptions options)
 		{
 			bool any = false;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: maths (Vector2/3, Quaternion, Mathf, Color/Color32, Rect, Bounds, Random, Matrix4x4, LayerMask, Ray).
+// Stand-in for the Unity engine: maths (Vector2/3, Quaternion, Mathf, Color/Color32, Rect, Bounds, Random, Matrix4x4, LayerMask).
 using System;
 using System.Globalization;
 
@@ -12,20 +12,13 @@ namespace UnityEngine
 		public static Vector2 up { get { return new Vector2(0, 1); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 		public static float Angle(Vector2 a, Vector2 b) { float d = (float)Math.Sqrt(a.sqrMagnitude * b.sqrMagnitude); return d < 1e-15f ? 0 : (float)(Math.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg); }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public override bool Equals(object o) { return o is Vector2 v && x.Equals(v.x) && y.Equals(v.y); }
 		public override int GetHashCode() { return HashCode.Combine(x, y); }
 		public override string ToString() { return "(" + Mathf.F1(x) + ", " + Mathf.F1(y) + ")"; }
@@ -35,13 +28,12 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public float this[int i] { get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : throw new IndexOutOfRangeException(); } set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else throw new IndexOutOfRangeException(); } }
+		public float this[int i] { get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : throw new IndexOutOfRangeException(); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
@@ -96,7 +88,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 			}
-			set { this = Euler(value); }
 		}
 		static float Wrap(double rad)
 		{
@@ -130,7 +121,6 @@ namespace UnityEngine
 		public Quaternion normalized { get { float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w); return m < 1e-10f ? identity : new Quaternion(x / m, y / m, z / m, w / m); } }
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-		public static float Angle(Quaternion a, Quaternion b) { float d = Math.Min(Math.Abs(Dot(a, b)), 1f); return d > 0.999999f ? 0 : (float)(Math.Acos(d) * 2 * Mathf.Rad2Deg); }
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01(t); if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
@@ -170,9 +160,7 @@ namespace UnityEngine
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static float Abs(float v) { return Math.Abs(v); }
-		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Sign(float v) { return v >= 0 ? 1 : -1; }
@@ -193,7 +181,6 @@ namespace UnityEngine
 		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
-		public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
 		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
 		public override bool Equals(object o) { return o is Color c && c == this; }
@@ -228,13 +215,10 @@ namespace UnityEngine
 	{
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-		public void SetMinMax(Vector3 mn, Vector3 mx) { extents = (mx - mn) * 0.5f; center = mn + extents; }
 		public bool Contains(Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z; }
 		public bool Intersects(Bounds o) { Vector3 a = min, b = max, c = o.min, d = o.max; return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z; }
-		public void Encapsulate(Vector3 p) { Vector3 a = min, b = max; SetMinMax(new Vector3(Math.Min(a.x, p.x), Math.Min(a.y, p.y), Math.Min(a.z, p.z)), new Vector3(Math.Max(b.x, p.x), Math.Max(b.y, p.y), Math.Max(b.z, p.z))); }
 		public override string ToString() { return "Center: " + center + ", Extents: " + extents; }
 	}
 
@@ -248,22 +232,12 @@ namespace UnityEngine
 		public static Vector3 insideUnitSphere { get { Vector3 v; do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1); return v; } }
 	}
 
-	public struct Matrix4x4
-	{
-		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
-		public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 }; } }
-	}
+	public struct Matrix4x4 { }
 
 	public struct LayerMask
 	{
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-	}
-
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 	}
 }

@@ -29,13 +29,8 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
 		public static Object Instantiate(Object original) { return Clone(original, null, false, default(Vector3), default(Quaternion), false); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, default(Vector3), default(Quaternion), false); }
-		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) { return Clone(original, parent, false, default(Vector3), default(Quaternion), worldPositionStays); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation, true); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, position, rotation, true); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 

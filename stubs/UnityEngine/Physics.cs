@@ -25,35 +25,15 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero, size = Vector3.one;
 		internal override Bounds WorldBounds() { return Box(center, size); }
 	}
-	public class SphereCollider : Collider
-	{
-		public Vector3 center = Vector3.zero; public float radius = 0.5f;
-		internal override Bounds WorldBounds()
-		{
-			var s = transform.lossyScale;
-			float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-			return new Bounds(transform.TransformPoint(center), Vector3.one * (2 * r));
-		}
-	}
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center = Vector3.zero; public float radius = 0.5f, height = 2f; public int direction = 1;
-		internal override Bounds WorldBounds()
-		{
-			var s = Vector3.one * (2 * radius); s[direction] = Math.Max(height, 2 * radius);
-			return Box(center, s);
-		}
-	}
-	public class MeshCollider : Collider { }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 		public RigidbodyConstraints constraints;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public Quaternion rotation { get { return transform.rotation; } }
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
@@ -61,10 +41,7 @@ namespace UnityEngine
 			float dt = Time.fixedDeltaTime;
 			velocity += mode == ForceMode.Force ? force * (dt / mass) : mode == ForceMode.Acceleration ? force * dt : mode == ForceMode.Impulse ? force / mass : force;
 		}
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force), ForceMode.Force); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
-		public void MovePosition(Vector3 p) { position = p; }
-		public void MoveRotation(Quaternion r) { rotation = r; }
 
 		internal void Step(float dt)
 		{
@@ -98,36 +75,22 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
 	}
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
-	public struct RaycastHit
-	{
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
-		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-	}
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~4, AllLayers = -1;
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		static readonly HashSet<long> ignored = new HashSet<long>();
+		public const int AllLayers = -1;
 		static Dictionary<long, KeyValuePair<Collider, Collider>> touching = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 
 		static long Key(Collider a, Collider b) { int x = Math.Min(a.id, b.id), y = Math.Max(a.id, b.id); return ((long)x << 32) | (uint)y; }
-		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { if (ignore) ignored.Add(Key(a, b)); else ignored.Remove(Key(a, b)); }
-		internal static void Clear() { bodiedVersion = -1; ignored.Clear(); touching.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+		internal static void Clear() { bodiedVersion = -1; touching.Clear(); }
 
 		static List<Collider> Live() { return Live(null); }
 		// Objects holding a collider or rigidbody, in scene order; rebuilt when one is added.
@@ -164,7 +127,6 @@ namespace UnityEngine
 					if (!trigger && body[i].isKinematic && (body[j] == null || body[j].isKinematic)) continue;
 					if (!box[i].Intersects(box[j])) continue;
 					long k = Key(a, b);
-					if (ignored.Contains(k)) continue;
 					var p = new KeyValuePair<Collider, Collider>(a, b);
 					now[k] = p;
 					if (!touching.ContainsKey(k)) enter.Add(p);
@@ -191,12 +153,11 @@ namespace UnityEngine
 		}
 		static Collision Hit(Collider self, Collider other)
 		{
-			Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
 			Bounds x = self.WorldBounds(), y = other.WorldBounds();
 			var mn = new Vector3(Math.Max(x.min.x, y.min.x), Math.Max(x.min.y, y.min.y), Math.Max(x.min.z, y.min.z));
 			var mx = new Vector3(Math.Min(x.max.x, y.max.x), Math.Min(x.max.y, y.max.y), Math.Min(x.max.z, y.max.z));
-			var cp = new ContactPoint { point = (mn + mx) * 0.5f, normal = (x.center - y.center).normalized };
-			return new Collision { collider = other, contacts = new[] { cp }, relativeVelocity = (rs == null ? Vector3.zero : rs.velocity) - (ro == null ? Vector3.zero : ro.velocity) };
+			var cp = new ContactPoint { point = (mn + mx) * 0.5f };
+			return new Collision { collider = other, contacts = new[] { cp } };
 		}
 		// Messages go to the collider's object and, if elsewhere, to its rigidbody's object (disabled scripts too, as in Unity).
 		static void Send(Collider self, string m, object arg)
@@ -208,11 +169,8 @@ namespace UnityEngine
 			foreach (var g in targets) foreach (var mb in g.comps.OfType<MonoBehaviour>().ToList()) if (mb.awoken && !mb.destroyed) Messages.Call(mb, m, arg, true);
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
 		{
-			hitInfo = default(RaycastHit);
 			var d = direction.normalized;
 			if (d == Vector3.zero) return false;
 			float best = maxDistance; bool hit = false;
@@ -231,9 +189,7 @@ namespace UnityEngine
 					if (e < t1) t1 = e;
 				}
 				if (t0 > t1 || axis < 0) continue;
-				var n = Vector3.zero; n[axis] = d[axis] > 0 ? -1 : 1;
 				best = t0; hit = true;
-				hitInfo = new RaycastHit { point = origin + d * t0, normal = n, distance = t0, collider = c };
 			}
 			return hit;
 		}

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: rendering leaves (Renderer, Material, Texture2D, TextMesh, Camera, Light, Projector, ParticleSystem, settings, Screen, SystemInfo, GUI); they keep what they are given.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -14,7 +13,6 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Shader shader;
 		public Texture mainTexture;
 		public Material() { }
@@ -22,11 +20,8 @@ namespace UnityEngine
 		public Material(Material source)
 		{
 			name = source.name; shader = source.shader; mainTexture = source.mainTexture;
-			foreach (var kv in source.colors) colors[kv.Key] = kv.Value;
 		}
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public void SetColor(string name, Color value) { colors[name] = value; }
-		public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
+		public void SetColor(string name, Color value) { }
 	}
 
 	public class Renderer : Component
@@ -101,7 +96,6 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text { get; set; } = "";
-		public Color color { get; set; } = Color.white;
 	}
 
 	public class Camera : Behaviour
@@ -143,9 +137,7 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static int level = 2;
-		public static int GetQualityLevel() { return level; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { level = index; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { }
 	}
 
 	public static class Screen
@@ -163,7 +155,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static Matrix4x4 matrix = Matrix4x4.identity;
+		public static Matrix4x4 matrix;
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return selected; }
 	}

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: scenes (SceneManager, Scene, AsyncOperation) and Application.
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine.SceneManagement;
 
@@ -15,12 +13,7 @@ namespace UnityEngine.SceneManagement
 		internal SceneData d;
 		internal Scene(SceneData d) { this.d = d; }
 		public string name { get { return d == null ? null : d.name; } }
-		public int buildIndex { get { return d == null ? -1 : d.buildIndex; } }
 		public bool isLoaded { get { return d != null && d.loaded; } }
-		public bool IsValid() { return d != null && d.loaded; }
-		public GameObject[] GetRootGameObjects() { var s = d; return Engine.SceneObjects().Where(g => g.scene_ == s && g.tr.parent_ == null).ToArray(); }
-		public static bool operator ==(Scene a, Scene b) { return a.d == b.d; }
-		public static bool operator !=(Scene a, Scene b) { return a.d != b.d; }
 		public override bool Equals(object o) { return o is Scene && ((Scene)o).d == d; }
 		public override int GetHashCode() { return d == null ? 0 : d.handle; }
 	}
@@ -29,12 +22,9 @@ namespace UnityEngine.SceneManagement
 	{
 		public static void LoadScene(int sceneBuildIndex) { Engine.RequestLoad(sceneBuildIndex, LoadSceneMode.Single, false); }
 		public static void LoadScene(string sceneName) { LoadScene(Engine.IndexOf(sceneName)); }
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Engine.RequestLoad(sceneBuildIndex, mode, false); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(Engine.IndexOf(sceneName), mode); }
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Engine.RequestLoad(sceneBuildIndex, LoadSceneMode.Single, true); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(Engine.IndexOf(sceneName)); }
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return Engine.RequestLoad(sceneBuildIndex, mode, true); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(Engine.IndexOf(sceneName), mode); }
 		public static Scene GetActiveScene() { return new Scene(Engine.Active()); }
 		public static Scene GetSceneByBuildIndex(int buildIndex)
 		{
@@ -58,27 +48,11 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		static string persistent;
 		public static int targetFrameRate { get; set; }
 		public static SystemLanguage systemLanguage { get { return Engine.SystemLanguage; } }
-		public static bool isEditor { get { return false; } }
-		public static string version { get { return "1.0"; } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static string persistentDataPath
-		{
-			get
-			{
-				if (persistent == null) { persistent = Path.Combine(Path.GetTempPath(), "unity-persistent-data"); Directory.CreateDirectory(persistent); }
-				return persistent;
-			}
-		}
 		public static void OpenURL(string url) { Engine.Print("open URL " + url); }
 		public static void Quit() { Engine.Print("quit"); }
-		public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-		public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
-		public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
 		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
-		public static AsyncOperation LoadLevelAsync(int index) { return SceneManager.LoadSceneAsync(index); }
 		public static AsyncOperation LoadLevelAsync(string levelName) { return SceneManager.LoadSceneAsync(levelName); }
 	}
 }

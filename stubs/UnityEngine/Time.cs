@@ -15,16 +15,13 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
 		public static float fixedDeltaTime { get { return Engine.fixedDeltaTime; } set { Engine.fixedDeltaTime = value; } }
 		public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = Math.Max(0f, value); } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return Engine.keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return Engine.keysUp.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return Engine.axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static bool GetButton(string buttonName) { return Engine.buttons.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return Engine.buttonsDown.Contains(buttonName); }
 		public static bool GetButtonUp(string buttonName) { return Engine.buttonsUp.Contains(buttonName); }
 		public static string[] GetJoystickNames() { return Engine.JoystickNames.ToArray(); }
@@ -96,7 +93,6 @@ namespace UnityEngine
 	{
 		static void Out(object message) { if (Engine.Verbose) Engine.Print(message == null ? "Null" : message.ToString()); }
 		public static void Log(object message) { Out(message); }
-		public static void LogWarning(object message) { Out(message); }
 		public static void LogError(object message) { Out(message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
@@ -108,14 +104,12 @@ namespace UnityEngine
 		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes, string name) { data = bytes; m_name = name; }
 		public string text { get { return WWW.Decode(data); } }
-		public byte[] bytes { get { return data; } }
 		public override string ToString() { return text; }
 	}
 
 	public static class Resources
 	{
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			var type = systemTypeInstance;
@@ -174,9 +168,7 @@ namespace UnityEngine
 			return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
 		}
 		public override bool keepWaiting { get { return false; } }
-		public bool isDone { get { return true; } }
 		public string error { get { return err; } }
-		public byte[] bytes { get { return data ?? new byte[0]; } }
 		public string text { get { return Decode(data); } }
 		public Texture2D texture
 		{
@@ -188,8 +180,6 @@ namespace UnityEngine
 				return t;
 			}
 		}
-		public AudioClip audioClip { get { return GetAudioClip(true, false); } }
-		public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
 		public AudioClip GetAudioClip(bool threeD, bool stream)
 		{
 			if (data == null) return null;

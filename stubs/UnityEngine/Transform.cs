@@ -22,7 +22,6 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return parent_ == null ? ls : Vector3.Scale(parent_.lossyScale, ls); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		static float N(float a) { a %= 360f; if (a < 0f) a += 360f; return a > 359.999f ? 0f : a; }
 		static Vector3 Norm(Vector3 v) { return new Vector3(N(v.x), N(v.y), N(v.z)); }
@@ -33,11 +32,9 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 p) { var q = parent_ == null ? p : parent_.InverseTransformPoint(p); return Div(Quaternion.Inverse(lr) * (q - lp), ls); }
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(translation) : translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
@@ -45,22 +42,13 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = lr * q; else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(Vector3 axis, float angle) { localRotation = lr * Quaternion.AngleAxis(angle, axis); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			var q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { var d = worldPosition - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp); }
 
 		public Transform parent { get { return parent_; } set { SetParent(value, true); } }
 		public Transform root { get { var t = this; while (t.parent_ != null) t = t.parent_; return t; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform Find(string n)
 		{
@@ -74,7 +62,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Reparent(p, worldPositionStays);

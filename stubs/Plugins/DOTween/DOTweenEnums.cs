@@ -3,5 +3,5 @@ namespace DG.Tweening
 {
 	public enum PathMode { Full3D }
 	public enum PathType { Linear, CatmullRom }
-	[System.Flags] public enum AxisConstraint { None = 0, X = 2 }
+	[System.Flags] public enum AxisConstraint { X = 2 }
 }

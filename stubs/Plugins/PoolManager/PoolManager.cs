@@ -35,11 +35,6 @@ namespace PathologicalGames
 
 		void Awake() { PoolManager.Pools[poolName == "" ? name : poolName] = this; }
 
-		public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot)
-		{
-			prefabs[prefab.name] = prefab;
-			return Spawn(prefab.name, pos, rot);
-		}
 		public Transform Spawn(string prefabName, Vector3 pos, Quaternion rot)
 		{
 			Transform t;
@@ -68,6 +63,5 @@ namespace PathologicalGames
 			return t;
 		}
 		public void Despawn(Transform instance) { instance.gameObject.SetActive(false); }
-		public bool IsSpawned(Transform instance) { return items.Contains(instance) && instance.gameObject.activeSelf; }
 	}
 }

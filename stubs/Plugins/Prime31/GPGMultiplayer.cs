@@ -34,7 +34,7 @@ namespace Prime31
 		public static void sendReliableRealtimeMessage(string participantId, byte[] message) { Send(participantId, message); }
 		static void Send(string to, byte[] message) { Engine.Print("send to " + to + ": " + string.Join(" ", message)); }
 
-		// Host side: another participant joins the room (opened if none), sends a message, leaves.
+		// Host side: another participant joins the room (opened if none) or sends a message.
 		public static void HostJoin(string participantId, string displayName)
 		{
 			if (room == null) Open();
@@ -42,11 +42,6 @@ namespace Prime31
 			GPGMultiplayerManager.PeerJoined(participantId);
 		}
 		public static void HostSend(string participantId, byte[] data) { GPGMultiplayerManager.MessageReceived(participantId, data); }
-		public static void HostLeave(string participantId)
-		{
-			participants.RemoveAll(p => p.participantId == participantId);
-			GPGMultiplayerManager.PeerLeft(participantId);
-		}
 	}
 
 	public static class GPGMultiplayerManager
@@ -68,11 +63,6 @@ namespace Prime31
 			if (onPeerJoinedEvent != null) onPeerJoinedEvent(id);
 			if (onPeerConnectedEvent != null) onPeerConnectedEvent(id);
 			if (onP2PConnectedEvent != null) onP2PConnectedEvent(id);
-		}
-		internal static void PeerLeft(string id)
-		{
-			if (onPeerDisconnectedEvent != null) onPeerDisconnectedEvent(id);
-			if (onP2PDisconnectedEvent != null) onP2PDisconnectedEvent(id);
 		}
 		internal static void MessageReceived(string id, byte[] data) { if (onRealTimeMessageReceivedEvent != null) onRealTimeMessageReceivedEvent(id, data); }
 	}
