@@ -282,8 +282,8 @@ static class GameScenes
 		Label("title", c, "PRIVATE RIDE");
 		Btns(c, "take_tablet_ride", "decline_tablet_ride");
 		main.Panel_MpStats = Panel("Panel_MpStats", ui, true, out c);
-		main.multiplayer_gpgs.players_stats = new MpPlayerStats[4];
-		for (int i = 0; i < 4; i++)
+		main.multiplayer_gpgs.players_stats = new MpPlayerStats[8];
+		for (int i = 0; i < 8; i++)
 		{
 			MpPlayerStats s = main.multiplayer_gpgs.players_stats[i] = A<MpPlayerStats>(O("player" + i, c));
 			s.username = Label("username", s.gameObject);

@@ -71,7 +71,8 @@ public static class Host
 				case "peer":
 					if (arg == "join") GPGMultiplayer.HostJoin(a[2], a.Length > 3 ? string.Join(" ", a, 3, a.Length - 3) : a[2]);
 					else if (arg == "send") GPGMultiplayer.HostSend(a[2], Array.ConvertAll(a[3..], byte.Parse));
-					else return "peer join ID NAME | peer send ID BYTES";
+					else if (arg == "leave") GPGMultiplayer.HostLeave(a[2]);
+					else return "peer join ID NAME | peer send ID BYTES | peer leave ID";
 					break;
 				default: return "unknown command: " + a[0];
 			}

@@ -1,4 +1,4 @@
-// Stand-in for Prime31 Play Games real-time multiplayer: one room with the local player ("local", "Player"); the host plays the other participants (HostJoin/HostSend/HostLeave); what the game sends is printed.
+// Stand-in for Prime31 Play Games real-time multiplayer: one room, opened by the game, with the local player ("local", "Player"); the host plays the other participants, who join only an open room (HostJoin/HostSend/HostLeave); what the game sends is printed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -34,14 +34,18 @@ namespace Prime31
 		public static void sendReliableRealtimeMessage(string participantId, byte[] message) { Send(participantId, message); }
 		static void Send(string to, byte[] message) { Engine.Print("send to " + to + ": " + string.Join(" ", message)); }
 
-		// Host side: another participant joins the room (opened if none) or sends a message.
+		// Host side: another participant joins the room the game opened, sends a message or leaves.
 		public static void HostJoin(string participantId, string displayName)
 		{
-			if (room == null) Open();
+			if (room == null) { Engine.Print("no room is open"); return; }
 			participants.Add(new GPGMultiplayerParticipant { participantId = participantId, displayName = displayName });
 			GPGMultiplayerManager.PeerJoined(participantId);
 		}
 		public static void HostSend(string participantId, byte[] data) { GPGMultiplayerManager.MessageReceived(participantId, data); }
+		public static void HostLeave(string participantId)
+		{
+			if (participants.RemoveAll(p => p.participantId == participantId) > 0) GPGMultiplayerManager.PeerLeft(participantId);
+		}
 	}
 
 	public static class GPGMultiplayerManager
@@ -63,6 +67,11 @@ namespace Prime31
 			if (onPeerJoinedEvent != null) onPeerJoinedEvent(id);
 			if (onPeerConnectedEvent != null) onPeerConnectedEvent(id);
 			if (onP2PConnectedEvent != null) onP2PConnectedEvent(id);
+		}
+		internal static void PeerLeft(string id)
+		{
+			if (onPeerDisconnectedEvent != null) onPeerDisconnectedEvent(id);
+			if (onP2PDisconnectedEvent != null) onP2PDisconnectedEvent(id);
 		}
 		internal static void MessageReceived(string id, byte[] data) { if (onRealTimeMessageReceivedEvent != null) onRealTimeMessageReceivedEvent(id, data); }
 	}
