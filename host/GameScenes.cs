@@ -202,6 +202,11 @@ static class GameScenes
 		main.led_cruisecontrol_off = O("led_cruisecontrol_off", main.dashboard);
 		main.led_sport_on = O("led_sport_on", main.dashboard);
 		main.led_sport_off = O("led_sport_off", main.dashboard);
+		main.offLight = O("offLight", main.dashboard);
+		main.lowLight = O("lowLight", main.dashboard);
+		main.highLight = O("highLight", main.dashboard);
+		main.lowLight.SetActive(false);
+		main.highLight.SetActive(false);
 		main.blink_left = A<UISprite>(Btn("blink_left", c));
 		main.blink_right = A<UISprite>(Btn("blink_right", c));
 		main.hazards = A<UISprite>(Btn("hazards", c));
@@ -291,6 +296,10 @@ static class GameScenes
 		}
 		main.pass_mood = A<UIProgressBar>(O("pass_mood", ui));
 		main.fuel_progress = A<UIProgressBar>(O("fuel_progress", ui));
+		MusicPlayer music = A<MusicPlayer>(O("music", ui));
+		music.main = main;
+		foreach (string s in new[] { "ScanSongs", "Play", "Stop", "Next", "Prev" })
+			A<UIButton>(O("music_" + s.ToLower(), music.gameObject)).onClick.Add(new EventDelegate(music, s));
 
 		foreach (GameObject r in new[] { m, cam, sky, main.minimap.gameObject, main.mainLoader.gameObject, ui }) Done(r);
 	}
@@ -343,7 +352,9 @@ static class GameScenes
 		sm.pathContainer = twp;
 		tw.tumbleweeds = new[] { sm };
 
+		A<SemaforPart>(Box(O("tram_semafor", root, -40, 0, 40, "semaforOff"), 24, 6, 4, true).gameObject);
 		Tram tram = A<Tram>(O("tram", root, -40, 0, 0));
+		tram.myLayerMask = 1 << 11 | 1 << 8;
 		A<Rigidbody>(tram.gameObject).drag = 1;
 		Box(tram.gameObject, 3, 3, 12, false);
 		tram.ray_F = O("ray_F", tram.gameObject, 0, 1, 7).transform;
@@ -387,6 +398,8 @@ static class GameScenes
 		v.rear_lights = Lights(g, "rear_light");
 		v.projection_light = O("projection_light", g, 0, 1, 3);
 		A<Projector>(v.projection_light);
+		v.mirrors = new[] { A<Mirror>(O("mirror_left", g, -1.4f, 2, 3)), A<Mirror>(O("mirror_right", g, 1.4f, 2, 3)) };
+		foreach (Mirror mr in v.mirrors) A<MeshRenderer>(mr.gameObject);
 		v.human_enter_door_point = O("human_enter_door_point", g, 2.5f, 0, 0.5f).transform;
 		v.human_enter_door_point2 = O("human_enter_door_point2", g, 1.6f, 0, 0.5f).transform;
 		v.human_enter_inside_point = O("human_enter_inside_point", g, 0.5f, 0.8f, 0.5f).transform;
@@ -433,6 +446,7 @@ static class GameScenes
 		h.taxi_enter_point = O("taxi_point", g, 0, 0, 0, "point_taxi");
 		Box(h.taxi_enter_point, 24, 6, 40, true);
 		h.ray_F = O("ray_F", g, 0, 1, 0.5f).transform;
+		h.myLayerMask = 1 << 11 | 1 << 8;
 		h.human_pos = O("human_pos", g, 0, 1, 0).transform;
 		h.arrow = O("arrow", g, 0, 2.5f, 0).transform;
 		h.sounds_call_taxi = new[] { A<AudioSource>(O("sound_call_taxi", g)) };
@@ -463,6 +477,8 @@ static class GameScenes
 		b.anim = A<Animation>(g);
 		b.ray_F = O("ray_F", g, 0, 0.5f, 1.2f).transform;
 		b.myLayerMask = 1 << 11 | 1 << 8;
+		b.light_front = O("light_front", g);
+		b.light_front.SetActive(false);
 		return Done(g);
 	}
 }

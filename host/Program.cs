@@ -8,6 +8,7 @@ static class Program
 	static void Main()
 	{
 		Engine.PlayerPrefsFile = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
+		Prime31.PlayGameServices.SnapshotsFile = Path.Combine(AppContext.BaseDirectory, "snapshots.txt");
 		Host.Start();
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")

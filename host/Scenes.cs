@@ -29,7 +29,6 @@ public static class Scenes
 		Options op = Build.Add<Options>(root);
 		MainMenu_GPGS mp = Build.Add<MainMenu_GPGS>(root);
 		InAppWrapper iap = Build.Add<InAppWrapper>(root);
-		MusicPlayer music = Build.Add<MusicPlayer>(root);
 		musicChange vol = Build.Add<musicChange>(root);
 		mm.vehChooser = vc;
 		mm.in_app_wrapper = iap;
@@ -85,8 +84,6 @@ public static class Scenes
 			typeof(MainMenu_GPGS).GetField("weather_" + w[i]).SetValue(mp, Build.Add<UIButton>(b["mp_weather_" + w[i]]));
 			On(b["mp_weather_" + w[i]], new EventDelegate(() => { if (k < 2) mp.DayNight(k); else mp.WeatherChange(k - 2); }));
 		}
-		foreach (string m in new[] { "ScanSongs", "Play", "Stop", "Next", "Prev" })
-			On(Build.Obj("music_" + m.ToLower(), bt), new EventDelegate(music, m));
 		UISlider slider = Build.Add<UISlider>(Build.Obj("volume", rt));
 		slider.onChange.Add(new EventDelegate(vol, "changeVolume"));
 		vol.musicSlider = slider;
@@ -109,6 +106,7 @@ public static class Scenes
 		Build.Obj("Sprite", price.transform);
 		vc.val_xptounlock = Build.Add<UILabel>(Build.Obj("val_xptounlock", price.transform));
 		Build.Place(vc, garage, "txt_xptounlock", "val_coinstounlock", "val_traction", "val_horsepower", "val_torque", "val_weight", "locked", "txt_comingsoon");
+		Build.Add<UILocalize>(vc.txt_xptounlock.gameObject).key = "price";
 
 		// Settings: the option labels and the four steering-mode objects (labels, so show tells the mode).
 		Transform settings = mm.Panel_Settings.main_obj.transform;

@@ -1,4 +1,4 @@
-// Job 7: settings write their keys and show their labels; volume sets the listener; gameplay reads units, gears, steering, pedals.
+// Job 7: settings write their keys and show their labels, in the chosen language; volume sets the listener; gameplay reads units, gears, steering, pedals.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -19,9 +19,10 @@ public class Job07_Settings : Play
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("volume"), 3);
 		Assert.Equal(0.3f, AudioListener.volume, 3);
 		Do("click settings_graphics_left", "click settings_steeringmode_left", "click settings_steeringmode_left");
-		Assert.Equal("KMH MANUAL High ON  ", Shown());
+		Assert.Equal("KMH MANUAL Hoch ON  ", Shown());
 		Assert.Equal("REAL", Label("steering_real"));
-		Do("click settings_steeringmode_right", "click settings_steeringmode_right");
+		Do("click settings_steeringmode_right", "click settings_steeringmode_right", "click back", "wait 1", "click garage", "wait 1");
+		Assert.Equal("Preis", Label("txt_xptounlock"));
 		PlayerPrefs.SetInt("drivingpopup", 1);
 		Do("click back", "wait 1", "click career", "wait 1", "click vehicle_selected", "wait 1", "click start_game", "wait 5");
 		Assert.Equal("KM/H", Label("val_speed_metric"));

@@ -1,4 +1,4 @@
-// Job 15: the music player scans /sdcard/music (made here, then put back): NOTHING FOUND when empty; the first name in capitals, play, stop, next and previous wrap round.
+// Job 15: the music player, in a session and not in the menu, scans /sdcard/music (made here, then put back): NOTHING FOUND when empty; the first name in capitals, play, stop, next and previous wrap round.
 using System;
 using System.IO;
 using UnityEngine;
@@ -16,7 +16,11 @@ public class Job15_Music : Play
 		try
 		{
 			Directory.CreateDirectory(dir + "/sub");
-			Do("wait 3", "click music_scansongs", "click music_next", "click music_play");
+			PlayerPrefs.SetInt("drivingpopup", 1);
+			Do("wait 3");
+			Assert.Null(UnityEngine.Object.FindObjectOfType<MusicPlayer>());
+			Do(Job17_Session.Career);
+			Do("click music_scansongs", "click music_next", "click music_play");
 			Assert.Equal("NOTHING FOUND", Label("song_name"));
 			File.WriteAllText(dir + "/one.mp3", "");
 			File.WriteAllText(dir + "/sub/two.mp3", "");

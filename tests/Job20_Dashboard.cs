@@ -26,9 +26,9 @@ public class Job20_Dashboard : Play
 		Assert.True(Lit(m.hazards, Color.red));
 		Do("release hazards");
 		Assert.False(Lit(m.hazards, Color.red));
-		string phases = "";
-		for (int i = 0; i < 3; i++) phases += Do("press lights_switch") + v.headlight_phase + m.highLight.activeSelf + m.lowLight.activeSelf + ",";
-		Assert.Equal("1TrueFalse,2FalseTrue,0FalseFalse,", phases);
+		string phases = "" + m.offLight.activeSelf + m.highLight.activeSelf + m.lowLight.activeSelf + ",";
+		for (int i = 0; i < 3; i++) phases += Do("press lights_switch") + v.headlight_phase + m.offLight.activeSelf + m.highLight.activeSelf + m.lowLight.activeSelf + ",";
+		Assert.Equal("TrueFalseFalse,1FalseTrueFalse,2FalseFalseTrue,0TrueFalseFalse,", phases);
 		Do("press horn");
 		Assert.True(v.sound_horn.isPlaying);
 		Do("release horn", "release cruisecontrol");
@@ -49,7 +49,7 @@ public class Job20_Dashboard : Play
 		Do("release hide_dashboard");
 		Assert.NotNull(Label("val_speed"));
 		string cams = "";
-		for (int i = 0; i < 3; i++) cams += Do("press camera") + m.main_camera.curr_cam + v.RearCamL.enabled + ",";
-		Assert.Equal("1True,2False,0False,", cams);
+		for (int i = 0; i < 3; i++) cams += Do("press camera") + m.main_camera.curr_cam + v.RearCamL.enabled + v.mirrors[0].GetComponent<Renderer>().material.mainTexture.name + ",";
+		Assert.Equal("1Trueinterior,2Falseexterior,0Falseexterior,", cams);
 	}
 }

@@ -48,4 +48,14 @@ public class Job22_Taxi : OnMap
 		Assert.Equal(10000, Level.GetMoney());
 		Assert.Equal(0, Level.GetTotalRidesComplete());
 	}
+
+	[Fact]
+	public void StoppedOnTheRoadHalfWayTheRideGoesOn()
+	{
+		Career();
+		PickUp();
+		MoveTo((Truck.position.z + main.map.finish_points[main.active_finish_point].transform.position.z) / 2);
+		Do("wait 6");
+		Assert.False(Get<bool>(main, "out_of_path"));
+	}
 }

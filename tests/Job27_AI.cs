@@ -21,6 +21,7 @@ public class Job27_AI : OnMap
 		Vector3 walked = walker.transform.position;
 		Do("wait 12");
 		Assert.True(Vector3.Distance(walked, walker.transform.position) > 5);
+		Assert.False(Object.FindObjectOfType<BikeRider>().light_front.activeSelf);
 		Rigidbody[] cars = Stopped<AI_Car>(95);
 		Assert.Equal(4, cars.Length);
 		Assert.Equal(2, cars.Count(r => r.position.z > 75 || r.position.z < 62));
@@ -43,5 +44,35 @@ public class Job27_AI : OnMap
 		Assert.NotEmpty(Object.FindObjectsOfType<AI_Car>());
 		Assert.All(Object.FindObjectsOfType<AI_Car>(), c => Assert.True(c.transform.position.z > 1200));
 		Assert.All(Object.FindObjectsOfType<AI_Human>(), c => Assert.True(c.transform.position.z > 1200 || c == Waving));
+	}
+
+	// How far t goes in 3 s.
+	float Moved(Transform t)
+	{
+		Vector3 p = t.position;
+		Do("wait 3");
+		return Vector3.Distance(p, t.position);
+	}
+
+	[Fact]
+	public void TramStopsAtItsRedLightAndTramAndWalkerStopForTheTruck()
+	{
+		Career();
+		Transform tram = Object.FindObjectOfType<Tram>().transform;
+		SemaforPart light = GameObject.Find("tram_semafor").GetComponent<SemaforPart>();
+		light.red_time = 1000;
+		Do("wait 10");
+		Assert.True(Moved(tram) < 1 && tram.position.z < 40);
+		light.red_time = 0;
+		Assert.True(Moved(tram) > 2);
+		MoveTo(tram.position.z + 14, -40);
+		Assert.True(Moved(tram) < 1);
+		MoveTo(0);
+		Assert.True(Moved(tram) > 2);
+		Transform walker = Object.FindObjectsOfType<AI_Human>().First(h => h != Waving).transform;
+		Truck.position = walker.position + walker.forward * 5;
+		Assert.True(Moved(walker) < 1);
+		MoveTo(0);
+		Assert.True(Moved(walker) > 2);
 	}
 }

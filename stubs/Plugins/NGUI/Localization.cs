@@ -1,8 +1,14 @@
-// Stand-in for the NGUI plug-in: Localization (key table from the "Localization" CSV TextAsset, language in PlayerPrefs) and NGUIText.StripSymbols.
+// Stand-in for the NGUI plug-in: Localization (key table from the "Localization" CSV TextAsset, language in PlayerPrefs), UILocalize (a label's key text, set when shown) and NGUIText.StripSymbols.
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
+
+public class UILocalize : MonoBehaviour
+{
+	public string key;
+	void OnEnable() { GetComponent<UILabel>().text = Localization.Get(key); }
+}
 
 public static class Localization
 {

@@ -1,6 +1,7 @@
-// Stand-in for Prime31 Play Game Services: sign-in gives the local player; achievements and scores are kept and printed; snapshots are kept in memory.
+// Stand-in for Prime31 Play Game Services: sign-in gives the local player; achievements and scores are kept and printed; snapshots are kept in a file (in memory only without one).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace Prime31
@@ -11,7 +12,24 @@ namespace Prime31
 		static readonly List<string> achievements = new List<string>();
 		static readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 		static readonly Dictionary<string, byte[]> snapshots = new Dictionary<string, byte[]>();
-		static string lastSnapshot;
+		static string lastSnapshot, file;
+
+		// The snapshots file, a "name base64" line a save, latest last (null: memory only); setting it loads the file.
+		public static string SnapshotsFile
+		{
+			get { return file; }
+			set
+			{
+				file = value;
+				if (file == null || !File.Exists(file)) return;
+				foreach (string line in File.ReadAllLines(file))
+				{
+					string[] p = line.Split(' ');
+					snapshots[p[0]] = Convert.FromBase64String(p[1]);
+					lastSnapshot = p[0];
+				}
+			}
+		}
 
 		public static void setWelcomeBackToastSettings(GPGToastPlacement placement, int offset) {}
 		public static void authenticate() { signedIn = true; }
@@ -41,6 +59,7 @@ namespace Prime31
 		{
 			snapshots[name] = (byte[])data.Clone();
 			lastSnapshot = name;
+			if (file != null) File.AppendAllText(file, name + " " + Convert.ToBase64String(data) + "\n");
 			Engine.Print("save snapshot: " + data.Length + " bytes");
 		}
 		public static void loadSnapshot(string name)
