@@ -32,9 +32,7 @@ public class Job25_Penalties : OnMap
 	public void EveryEleventhRedLightExitShowsNotice()
 	{
 		Career();
-		SemaforPart light = Object.FindObjectOfType<SemaforPart>();
-		light.isOn = false;
-		light.red_time = 1000;
+		HoldRed("semafor");
 		for (int i = 1; i <= 11; i++)
 		{
 			Assert.Null(Label("txt_popup"));

@@ -12,7 +12,7 @@ public class Job26_World : OnMap
 		Barrier bar = GameObject.Find("barrier").GetComponent<Barrier>();
 		CaleFerata cf = Object.FindObjectOfType<CaleFerata>();
 		splineMove weed = Object.FindObjectOfType<Tumbleweed>().tumbleweeds[0];
-		SemaforPart light = Object.FindObjectOfType<SemaforPart>();
+		SemaforPart light = GameObject.Find("semafor").GetComponent<SemaforPart>();
 		bool bump = false, open = false, closed = false, crossing = false, red = false;
 		Do("press accelerate");
 		for (int i = 0; i < 150 && Truck.position.z < 360; i++)

@@ -14,9 +14,7 @@ public class Job27_AI : OnMap
 	public void TrafficStopsAtRedLightAndDespawnsFarAway()
 	{
 		Career();
-		SemaforPart light = Object.FindObjectOfType<SemaforPart>();
-		light.isOn = false;
-		light.red_time = 1000;
+		SemaforPart light = HoldRed("semafor");
 		AI_Human walker = Object.FindObjectsOfType<AI_Human>().First(h => h != Waving);
 		Vector3 walked = walker.transform.position;
 		Do("wait 12");
@@ -59,8 +57,7 @@ public class Job27_AI : OnMap
 	{
 		Career();
 		Transform tram = Object.FindObjectOfType<Tram>().transform;
-		SemaforPart light = GameObject.Find("tram_semafor").GetComponent<SemaforPart>();
-		light.red_time = 1000;
+		SemaforPart light = HoldRed("tram_semafor");
 		Do("wait 10");
 		Assert.True(Moved(tram) < 1 && tram.position.z < 40);
 		light.red_time = 0;

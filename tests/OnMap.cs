@@ -23,6 +23,15 @@ public abstract class OnMap : Play
 	protected Transform Truck { get { return main.vehicle.transform; } }
 	protected void MoveTo(float z, float x = 0) { Truck.position = new Vector3(x, 0, z); }
 
+	// The traffic light NAME, turned red and held there.
+	protected static SemaforPart HoldRed(string name)
+	{
+		SemaforPart light = GameObject.Find(name).GetComponent<SemaforPart>();
+		light.isOn = false;
+		light.red_time = 1000;
+		return light;
+	}
+
 	protected void PickUp()
 	{
 		Vector3 p = Waving.transform.position;
