@@ -471,7 +471,7 @@ static class GameScenes
 	{
 		GameObject g = O("bike", null, 0, 0, 0, "Bike");
 		g.layer = 11;
-		A<Rigidbody>(g);
+		A<Rigidbody>(g).constraints = RigidbodyConstraints.FreezeRotation;
 		Box(g, 0.6f, 1.8f, 1.8f, false);
 		BikeRider b = A<BikeRider>(g);
 		b.anim = A<Animation>(g);

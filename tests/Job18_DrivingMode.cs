@@ -30,5 +30,7 @@ public class Job18_DrivingMode : Play
 		Assert.Null(GameObject.Find("clutch"));
 		Assert.Null(GameObject.Find("steer_left"));
 		Assert.NotNull(GameObject.Find("gear_change_auto"));
+		Do("press accelerate", "wait 15");
+		Assert.True(int.Parse(Label("val_speed")) > 50);
 	}
 }

@@ -33,6 +33,12 @@ public class Job22_Taxi : OnMap
 		Assert.Equal(3250, Level.GetTotalXP());
 		Assert.Equal(2, Level.GetLevel());
 		Assert.InRange(Level.GetFuel(0), main.vehicle.current_fuel_left, 599f);
+		Do("release close", "wait 6");
+		PickUp();
+		Do("press pause", "release resume");
+		DropOff();
+		Assert.Equal("1,250 XP", Label("val_finish_xp"));
+		Assert.Equal(4500, Level.GetTotalXP());
 	}
 
 	[Fact]

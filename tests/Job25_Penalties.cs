@@ -18,14 +18,19 @@ public class Job25_Penalties : OnMap
 		MoveTo(bike.transform.position.z, bike.transform.position.x);
 		Do("wait 4");
 		Assert.Equal("Crashed -250$", Label("txt_popup"));
-		Assert.Equal(9550, Level.GetMoney());
+		Assert.Equal(9650, Level.GetMoney());
 		Assert.True(bike.rider_ragdoll.activeSelf);
 		AI_Human h = Waving;
 		MoveTo(h.transform.position.z, h.transform.position.x);
 		Do("wait 4");
 		Assert.Equal("Crashed -500$", Label("txt_popup"));
-		Assert.Equal(9050, Level.GetMoney());
+		Assert.Equal(9150, Level.GetMoney());
 		Assert.True(h.hit);
+		MoveTo(1500);
+		Do("wait 8");
+		Assert.True(bike.gameObject.activeSelf);
+		Assert.Equal(bike.transform, bike.rider_ragdoll.transform.parent);
+		Assert.Equal(RigidbodyConstraints.FreezeRotation, bike.GetComponent<Rigidbody>().constraints);
 	}
 
 	[Fact]

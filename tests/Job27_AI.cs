@@ -35,6 +35,11 @@ public class Job27_AI : OnMap
 		Tram tram = Object.FindObjectOfType<Tram>();
 		Assert.True(tram.far.activeSelf && Object.FindObjectOfType<AI_Car>().headlights.activeSelf);
 		Assert.True(tram.transform.position.x < -79 && tram.transform.position.z < 79);
+		BikeRider bike = Object.FindObjectOfType<BikeRider>();
+		Assert.True(bike.light_front.activeSelf);
+		main.sky_script.Cycle.Hour = 12;
+		Do("wait 4");
+		Assert.False(bike.light_front.activeSelf || bike.light_rear.activeSelf);
 		MoveTo(1500);
 		Do("wait 5");
 		Assert.Equal(main.GetComponents<AI_Traffic>().Sum(t => Get<int>(t, "totalCars")), Object.FindObjectsOfType<AI_Car>().Length);

@@ -2,7 +2,7 @@
 using UnityEngine;
 using Xunit;
 
-public class Job29_Save : Play
+public class Job29_Save : OnMap
 {
 	[Fact]
 	public void MenuSavesPositionRotationDistanceTimeAndFuel()
@@ -21,5 +21,18 @@ public class Job29_Save : Play
 		Assert.InRange(Level.GetTotalTime(), 9, 11);
 		Assert.Equal(fuel, Level.GetFuel(0));
 		Assert.Equal(((int)km) + " KM", Label("progress_distance"));
+	}
+
+	[Fact]
+	public void RideEndAndMenuEachSaveOnlyWhatIsNew()
+	{
+		Career();
+		PickUp();
+		DropOff();
+		Do("release close", "press pause");
+		float km = main.vehicle.distance_in_game_km, played = Time.time - Get<float>(main, "initial_last_update");
+		Do("release main_menu", "wait 5");
+		Assert.Equal(km, Level.GetTotalDistance(), 2);
+		Assert.InRange(Level.GetTotalTime(), played - 2, played + 1);
 	}
 }

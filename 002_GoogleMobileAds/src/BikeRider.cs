@@ -37,10 +37,18 @@ public class BikeRider: MonoBehaviour
 		private float last_update_light;
 		
 		private Rigidbody rigidbody;
+		private Transform ragdoll_parent;
+		private Vector3 ragdoll_position;
+		private Quaternion ragdoll_rotation;
+		private RigidbodyConstraints constraints;
 
 		private void Awake() {
+			ragdoll_parent = rider_ragdoll.transform.parent;
+			ragdoll_position = rider_ragdoll.transform.localPosition;
+			ragdoll_rotation = rider_ragdoll.transform.localRotation;
 			SetRagdoll(false);
 			rigidbody = GetComponent<Rigidbody>();
+			constraints = rigidbody.constraints;
 		}
 		
 		/// <summary>
@@ -64,7 +72,7 @@ public class BikeRider: MonoBehaviour
 		
 		/// <summary>
 		/// On: unparents the ragdoll, lifts all rigidbody constraints and tilts the ragdoll 80
-		/// degrees about x.
+		/// degrees about x. Off: puts the ragdoll back in place and the constraints back on.
 		/// </summary>
 		public void SetRagdoll (bool on) {
 			if (on) {
@@ -76,6 +84,12 @@ public class BikeRider: MonoBehaviour
 			} else {
 				rider.SetActive(true);
 				rider_ragdoll.SetActive(false);
+				if (rider_ragdoll.transform.parent == null) {
+					rider_ragdoll.transform.parent = ragdoll_parent;
+					rider_ragdoll.transform.localPosition = ragdoll_position;
+					rider_ragdoll.transform.localRotation = ragdoll_rotation;
+					rigidbody.constraints = constraints;
+				}
 			}
 		}
 
@@ -134,6 +148,9 @@ public class BikeRider: MonoBehaviour
 					if (Time.time - last_update_light >= 0.75f) {
 						last_update_light = Time.time;
 					}
+				} else if (light_front.activeSelf) {
+					light_front.SetActive(false);
+					light_rear.SetActive(false);
 				}
 				
 				// Every three seconds, despawn beyond despawn_distance and set lights on when Hour

@@ -663,6 +663,7 @@ public class InputController : MonoBehaviour {
 		slider_gas_Pressed = false;
 		slider_brake_Pressed = false;
 		slider_clutch_Pressed = false;
+		clutchPressed = false;
 	}
 	
 	public static bool CheckSomethingPressed()

@@ -161,6 +161,7 @@ public class MainGameplay : MonoBehaviour
 
     float last_update_playedsecs;
     int total_played_seconds;
+    float saved_distance_km;
 
     System.DateTime start_game_time;
     bool paused_once;
@@ -501,9 +502,11 @@ public class MainGameplay : MonoBehaviour
 	{
         Level.SetVehiclePos(vehicle.transform.position);
         Level.SetVehicleRot(vehicle.transform.eulerAngles);
-        Level.SetTotalDistance(Level.GetTotalDistance() + vehicle.distance_in_game_km);
+        Level.SetTotalDistance(Level.GetTotalDistance() + vehicle.distance_in_game_km - saved_distance_km);
+        saved_distance_km = vehicle.distance_in_game_km;
         start_game_time = System.DateTime.Now;
         Level.SetTotalTime(Level.GetTotalTime() + total_played_seconds);
+        total_played_seconds = 0;
         Level.SetFuel(Level.GetVehicle(), vehicle.current_fuel_left);
         Level.SetSavedOnce(1);
     }
@@ -632,11 +635,11 @@ public class MainGameplay : MonoBehaviour
                 Panel_Left.Hide(false);
                 Panel_Right.Hide(false);
             }
+            SetGUISteering();
             if (Level.GetDrivingMode() == 2)
             {
                 if(on){ steering_wheel.visible = true; }else{ steering_wheel.visible = false; }
             }
-            SetGUISteering();
 
         }
         else
@@ -951,6 +954,7 @@ public class MainGameplay : MonoBehaviour
                 if (vController.drivetrain != null)
                 {
                     vController.drivetrain.automatic = false;
+                    vController.drivetrain.autoClutch = true;
                 }
             }
             else if (transmission_mode == 2)
@@ -959,6 +963,14 @@ public class MainGameplay : MonoBehaviour
                 {
                     vController.drivetrain.automatic = false;
                     vController.drivetrain.autoClutch = false;
+                }
+            }
+            else
+            {
+                if (vController.drivetrain != null)
+                {
+                    vController.drivetrain.automatic = true;
+                    vController.drivetrain.autoClutch = true;
                 }
             }
 
@@ -1609,6 +1621,9 @@ public class MainGameplay : MonoBehaviour
             {
                 Level.SetTotalRidesComplete(Level.GetTotalRidesComplete() + 1);
                 winfail_title.text = Localization.Get("levelcomplete");
+                winfail_title.color = color_white;
+                btn_sharefb.SetActive(true);
+                btn_sharegoogle.SetActive(true);
                 curr_xp = curr_xp + 1000;
 
                 if (curr_xp - tempp >  1250)
@@ -1617,7 +1632,7 @@ public class MainGameplay : MonoBehaviour
                 }
                 int prev_xp = curr_xp;
                 
-                Level.SetTotalXP(Level.GetTotalXP() + prev_xp);
+                Level.SetTotalXP(Level.GetTotalXP() + prev_xp - tempp);
                 if (Level.GetTotalXP() > Level.GetLevel() * 3000 && Level.GetLevel() < (Level.GetLevel() + 1))
                 {
                     Level.SetLevel(Level.GetLevel() + 1);
@@ -1674,7 +1689,9 @@ public class MainGameplay : MonoBehaviour
             out_of_path = false;
             tablet_shown = false;
             tot_seconds = 0;
-            Level.SetTotalDistance(Level.GetTotalDistance() + vehicle.distance_in_game_km);
+            tempp = curr_xp;
+            Level.SetTotalDistance(Level.GetTotalDistance() + vehicle.distance_in_game_km - saved_distance_km);
+            saved_distance_km = vehicle.distance_in_game_km;
             Level.SetTotalTime(Level.GetTotalTime() + tot_seconds);
 
             if (carried_people % 2 == 0)

@@ -317,6 +317,8 @@ public class MainMenu : MonoBehaviour {
             Panel_Map.Show(true);
                 Level.map = 0;
             maps[Level.map].SetActive(true);
+            map_lock.SetActive(false);
+            btn_startgame.SetActive(true);
         }
         else if (p == 6)
         {
@@ -586,6 +588,7 @@ public class MainMenu : MonoBehaviour {
         yield return myW;
         myW.texture.Resize(67, 67);
         profile_pic.mainTexture = myW.texture;
+        myW.Dispose();
         yield break;
     }
 

@@ -319,6 +319,7 @@ public class MainMenu_GPGS : MonoBehaviour
 		myW.texture.Resize(50, 50);
 		my_profile_pic =  myW.texture;
 		my_profile_pic_encoded = my_profile_pic.EncodeToPNG();
+		myW.Dispose();
 		Level.profilepic_loaded = 1;
 	}
 	

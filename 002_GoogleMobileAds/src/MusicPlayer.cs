@@ -62,6 +62,9 @@ public class MusicPlayer : MonoBehaviour {
 	/// </summary>
 	public void Play() {
 		if (current_song != -1) { // will be assigned at start of song (see ScanSongs ())
+			if (myClip != null) {
+				myClip.Dispose();
+			}
 			myClip = new WWW("file:///" + files[current_song].FullName);
 			// The clip may still be loading, so play lets LateUpdate start it once it is ready.
 			audiosource_player.clip = myClip.GetAudioClip(false, false);

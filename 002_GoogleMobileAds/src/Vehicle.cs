@@ -316,7 +316,7 @@ public class Vehicle : MonoBehaviour {
 					main.main_camera.cam_exterior.shake=0.5f;
 				}
 				flag_no_damage=false;
-				if(col.gameObject.layer==11)
+				if(col.gameObject.layer==11&&col.collider.tag!="Bike")
 				{
 					main.PopupXP(Localization.Get("crashed")+"\n-100$",-100);
 					Level.SetMoney(Level.GetMoney()-100);

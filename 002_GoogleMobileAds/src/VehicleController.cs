@@ -87,6 +87,10 @@ public class VehicleController : CarController
             manual = true;
             realmode = true;
         }
+        else
+        {
+            realmode = false;
+        }
 
     }
 

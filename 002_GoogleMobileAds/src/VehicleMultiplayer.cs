@@ -69,7 +69,7 @@ main = GameObject.Find("Main").GetComponent<MainGameplay>();
 
 rigidbody = this.gameObject.GetComponent<Rigidbody>();
 rigidbody.isKinematic = true;
-rigidbody.centerOfMass = CenterOfMass.position;
+rigidbody.centerOfMass = transform.InverseTransformPoint(CenterOfMass.position);
 
 syncPosition = rigidbody.position;
 syncRotation = rigidbody.rotation;

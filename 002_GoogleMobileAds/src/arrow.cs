@@ -15,7 +15,9 @@ public class Arrow : MonoBehaviour {
 			late_update = Time.time;
 			if (arrows[index] != null) {
 				arrows[index].material = arrow_white;
-				index = (index+1)%arrows.Length;
+			}
+			index = (index+1)%arrows.Length;
+			if (arrows[index] != null) {
 				arrows[index].material = arrow_red;
 			}
 		}

@@ -168,6 +168,7 @@ namespace UnityEngine
 			return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
 		}
 		public override bool keepWaiting { get { return false; } }
+		public void Dispose() { data = null; }
 		public string error { get { return err; } }
 		public string text { get { return Decode(data); } }
 		public Texture2D texture
