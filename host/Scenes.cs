@@ -34,7 +34,7 @@ public static class Scenes
 		mm.in_app_wrapper = iap;
 		mm.ach_wrapper = Build.Add<AchievementsWrapper>(root);
 		mm.futureAd = Build.Add<FutureAd>(root);
-		mm.mapConfigure = Build.Add<currMpaConfigure>(root);
+		mm.mapConfigure = Build.Add<currMapConfigure>(root);
 		vc.mainMenu = mp.mainMenu = iap.mainMenu = mm;
 		mm.selected_color = Color.green;
 

@@ -724,7 +724,7 @@ private void loadSnapshotSucceededEvent( GPGSnapshot snapshot )
 	}
 
 	public GameObject[] freeMaps;
-	public currMpaConfigure mapConfigure;
+	public currMapConfigure mapConfigure;
 	public void openMaps(string map){
 		switch (map) {
 			case "map6":
