@@ -89,7 +89,6 @@ public class AI_Pedestrians : MonoBehaviour
                             if (v != last_wp)
                             {
                                 float distance_player_wp_1 = Vector3.Distance(player.transform.position, t_actual_wp.position);
-                                float distance_player_wp_2 = Vector3.Distance(player.transform.position, path[next_index].position);
 
                                 if (distance_player_wp_1 > minimumDistance && distance_player_wp_1 < maximumDistance && !CheckSomethingNear(t_actual_wp))
                                 {
@@ -116,7 +115,7 @@ public class AI_Pedestrians : MonoBehaviour
 
     bool CheckSomethingNear(Transform w)
     {
-        bool tform = false;
+        bool found = false;
         float check_radius = 20;
 
         Collider[] hitColliders = Physics.OverlapSphere(w.position, check_radius);
@@ -125,11 +124,11 @@ public class AI_Pedestrians : MonoBehaviour
         {
             if (hitColliders[i].tag == "human")
             {
-                tform = true;
+                found = true;
             }
         }
 
-        return tform;
+        return found;
     }
 
     public void DecreaseHumans()
@@ -149,9 +148,9 @@ public class AI_Pedestrians : MonoBehaviour
         pos.LookAt(t_next_waypoint);
 
 
-        int totalCars = 7;
+        int totalTypes = 7;
         
-        int n = Random.Range(1 , totalCars + 1);
+        int n = Random.Range(1 , totalTypes + 1);
 
         GameObject clone = PoolManager.Pools["Humans"].Spawn("human" + n.ToString(), new Vector3(pos.position.x, pos.position.y + 0.2f, pos.position.z), pos.rotation).gameObject;
 

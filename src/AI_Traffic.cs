@@ -228,7 +228,7 @@ public class AI_Traffic : MonoBehaviour
 
     bool CheckSomethingNear(Transform w)
     {
-        bool tform = false;
+        bool found = false;
         float check_radius = 15;
 
         if (highway)
@@ -242,11 +242,11 @@ public class AI_Traffic : MonoBehaviour
         {
             if (hitColliders[i].tag == "Traffic")
             {
-                tform = true;
+                found = true;
             }
         }
 
-        return tform;
+        return found;
     }
 
     public void DecreaseCars()

@@ -8,11 +8,11 @@ public class Arrow : MonoBehaviour {
 	public Material arrow_red;
 	public MeshRenderer[] arrows;
 	private int index;
-	private float late_update;
+	private float last_update;
 
 	private void LateUpdate () {
-		if (Time.time - late_update > 0.5f) {
-			late_update = Time.time;
+		if (Time.time - last_update > 0.5f) {
+			last_update = Time.time;
 			if (arrows[index] != null) {
 				arrows[index].material = arrow_white;
 			}

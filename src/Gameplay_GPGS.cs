@@ -114,7 +114,7 @@ public class Gameplay_GPGS : MonoBehaviour {
 		Debug.Log( "onP2PDisconnectedEvent: " + participantId );
 	}
 
-    void onVehStatsReceived(VehicleStatsGPGS vehtats_msg, string sender_pID)
+    void onVehStatsReceived(VehicleStatsGPGS vehstats_msg, string sender_pID)
     {
         for (int i = 0; i < players.Count; i++)
         {
@@ -124,7 +124,7 @@ public class Gameplay_GPGS : MonoBehaviour {
                 bool horn_status = false;
              
                 // Only 1 turns the horn on; any other value turns it off.
-                if (vehtats_msg.horn == 1)
+                if (vehstats_msg.horn == 1)
                 {
                     horn_status = true;
                 }
@@ -133,33 +133,33 @@ public class Gameplay_GPGS : MonoBehaviour {
 
                 // -50 means leave this light unchanged. Blinkers under 10 are a turn-signal value,
                 // 10 turns hazards off, 20 turns them on, and other values are ignored.
-                if (vehtats_msg.blinkers != -50)
+                if (vehstats_msg.blinkers != -50)
                 {
-                    if (vehtats_msg.blinkers < 10)
+                    if (vehstats_msg.blinkers < 10)
                     {
-                        players[i].TurnSignals(vehtats_msg.blinkers);
+                        players[i].TurnSignals(vehstats_msg.blinkers);
                     }
-                    else if (vehtats_msg.blinkers == 10)
+                    else if (vehstats_msg.blinkers == 10)
                     {
                         players[i].Hazards(false);
                     }
-                    else if(vehtats_msg.blinkers == 20)
+                    else if(vehstats_msg.blinkers == 20)
                     {
                         players[i].Hazards(true);
                     }
                 }
 
-                if (vehtats_msg.headlights != -50)
+                if (vehstats_msg.headlights != -50)
                 {
-                    players[i].Headlights(vehtats_msg.headlights);
+                    players[i].Headlights(vehstats_msg.headlights);
                 }
-                if (vehtats_msg.stoplights != -50)
+                if (vehstats_msg.stoplights != -50)
                 {
-                    players[i].StopLights(vehtats_msg.stoplights);
+                    players[i].StopLights(vehstats_msg.stoplights);
                 }
-                if (vehtats_msg.rearlights != -50)
+                if (vehstats_msg.rearlights != -50)
                 {
-                    players[i].RearLights(vehtats_msg.rearlights);
+                    players[i].RearLights(vehstats_msg.rearlights);
                 }
             }
         }
@@ -169,7 +169,7 @@ public class Gameplay_GPGS : MonoBehaviour {
             if (players_stats[i].id == sender_pID)
             {
                 // The label shows the amount with a "$" suffix, so 1500 becomes "1500$".
-                players_stats[i].money.text = vehtats_msg.money.ToString() + "$";
+                players_stats[i].money.text = vehstats_msg.money.ToString() + "$";
             }
         }
     }

@@ -993,7 +993,7 @@ public class MainGameplay : MonoBehaviour
                 int p = UnityEngine.Random.Range(0, map.finish_points.Length);
                 if (Vector3.Distance(vehicle.transform.position, map.finish_points[p].transform.position) > 600)
                 {
-                    ActivateRadomFinishPoint(p);
+                    ActivateRandomFinishPoint(p);
                     search_finish_point = false;
                 }
             }
@@ -1210,7 +1210,7 @@ public class MainGameplay : MonoBehaviour
                 int p = UnityEngine.Random.Range(0, map.pickup_points.Length);
                 if (Vector3.Distance(map.pickup_points[p].position, vehicle.transform.position) > 700)
                 {
-                    SpawnHumanTopPickup(p);
+                    SpawnHumanToPickup(p);
                     find_pickup_pos = false;
 
                     //ACTIVATE MINIMAP ROUTE
@@ -1723,14 +1723,14 @@ public class MainGameplay : MonoBehaviour
         Panels_Tutorial[0].Show(false);
     }
 
-    private void SpawnHumanTopPickup(int pickup_pos_id)
+    private void SpawnHumanToPickup(int pickup_pos_id)
     {
         int r = 7;
-        int qty_humans = UnityEngine.Random.Range(1, r + 1);
+        int human_n = UnityEngine.Random.Range(1, r + 1);
 
-        GameObject ne = PoolManager.Pools["Humans"].Spawn("human" + qty_humans + "", new Vector3(map.pickup_points[pickup_pos_id].position.x, map.pickup_points[pickup_pos_id].position.y + 0.2f, map.pickup_points[pickup_pos_id].position.z), map.pickup_points[pickup_pos_id].rotation).gameObject;
-        ne.SetActive(true);
-        selected_human = ne.GetComponent<AI_Human>();
+        GameObject clone = PoolManager.Pools["Humans"].Spawn("human" + human_n + "", new Vector3(map.pickup_points[pickup_pos_id].position.x, map.pickup_points[pickup_pos_id].position.y + 0.2f, map.pickup_points[pickup_pos_id].position.z), map.pickup_points[pickup_pos_id].rotation).gameObject;
+        clone.SetActive(true);
+        selected_human = clone.GetComponent<AI_Human>();
         selected_human.main = this;
         selected_human.Initiate(vehicle.transform);
         selected_human.WaveTaxi(vehicle.transform, true);
@@ -1846,7 +1846,7 @@ public class MainGameplay : MonoBehaviour
         }
     }
 
-    public void ActivateRadomFinishPoint(int p)
+    public void ActivateRandomFinishPoint(int p)
     {
         map.finish_points[p].gameObject.SetActive(true);
         active_finish_point = p;

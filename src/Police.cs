@@ -32,7 +32,7 @@ public class Police : MonoBehaviour {
 		// Inverted so that turning the ragdoll on makes the rigidbodies non-kinematic.
 		on = !on;
 		Rigidbody[] rigidbodys;
-		rigidbodys = policeman.GetComponentsInChildren <Rigidbody>() as Rigidbody[];
+		rigidbodys = policeman.GetComponentsInChildren <Rigidbody>();
 		foreach (Rigidbody rb in rigidbodys)
 		{
 			rb.isKinematic = on;

@@ -77,8 +77,8 @@ public class Tram : MonoBehaviour
 
 	private void CheckInFront()
 	{
-		Vector3 vector = ray_F.TransformDirection(Vector3.forward);
-		if (Physics.Raycast(ray_F.position, vector, 6f, myLayerMask))
+		Vector3 fwd = ray_F.TransformDirection(Vector3.forward);
+		if (Physics.Raycast(ray_F.position, fwd, 6f, myLayerMask))
 		{
 			obstacle = true;
 		}
@@ -86,7 +86,7 @@ public class Tram : MonoBehaviour
 		{
 			obstacle = false;
 		}
-		Debug.DrawRay(ray_F.position, vector * 6f, Color.green);
+		Debug.DrawRay(ray_F.position, fwd * 6f, Color.green);
 	}
 
 	private void LateUpdate()
@@ -128,20 +128,20 @@ public class Tram : MonoBehaviour
 			return;
 		}
 		// The tram's own direction of travel is kept; only speed is reshaped here.
-		Vector3 vector = rigidbody.velocity.normalized;
-		if ((double)inputTorque > 0.0)
+		Vector3 cur_vel = rigidbody.velocity.normalized;
+		if (inputTorque > 0)
 		{
 			// Speed eases toward maxSpeed_toSet; at a 0.02 s step this closes 1% of the gap per
 			// step.
-			vector *= Mathf.Lerp(rigidbody.velocity.magnitude, maxSpeed_toSet, Time.deltaTime * 0.5f);
+			cur_vel *= Mathf.Lerp(rigidbody.velocity.magnitude, maxSpeed_toSet, Time.deltaTime * 0.5f);
 		}
 		else
 		{
 			// Braking shrinks velocity toward a near-zero vector along the same direction, so the
 			// heading survives a stop.
-			vector = Vector3.Lerp(rigidbody.velocity, rigidbody.velocity.normalized * 0.0001f, Time.deltaTime * 6.5f);
+			cur_vel = Vector3.Lerp(rigidbody.velocity, rigidbody.velocity.normalized * 0.0001f, Time.deltaTime * 6.5f);
 		}
-		rigidbody.velocity = vector;
+		rigidbody.velocity = cur_vel;
 		NavigateTowardsWaypoint();
 		// Steering is held off for the first second after Start.
 		if (!avoidObs && Time.time - last_update_init > 1f)
@@ -151,25 +151,24 @@ public class Tram : MonoBehaviour
 		if (!obstacle)
 		{
 			// With maxSpeed_toSet 5 and full torque this is 8 * 0.5 = 4 m/s² forward.
-			Vector3 v = Vector3.forward * inputTorque * 8f;
-			rigidbody.AddRelativeForce(v * (maxSpeed_toSet * 0.1f), ForceMode.Acceleration);
+			Vector3 force = Vector3.forward * inputTorque * 8f;
+			rigidbody.AddRelativeForce(force * (maxSpeed_toSet * 0.1f), ForceMode.Acceleration);
 		}
 	}
 
 	private void NavigateTowardsWaypoint()
 	{
-		Vector3 vector = default(Vector3);
-		Vector3 vector2 = vector;
+		Vector3 localPos = default(Vector3);
 		if (waypoints != null && currentWaypoint < waypoints.Length)
 		{
 			// The waypoint is taken at the tram's own height, so slopes do not affect steering.
-			vector2 = base.transform.InverseTransformPoint(waypoints[currentWaypoint].position.x, base.transform.position.y, waypoints[currentWaypoint].position.z);
+			localPos = base.transform.InverseTransformPoint(waypoints[currentWaypoint].position.x, base.transform.position.y, waypoints[currentWaypoint].position.z);
 			// The sideways share of the direction times 5 gives at most 5 degrees of turn per
 			// step.
-			inputSteer = vector2.x / vector2.magnitude * 5f;
+			inputSteer = localPos.x / localPos.magnitude * 5f;
 			// At red the tram waits; at green it drives on and drops the light, so the same
 			// trigger cannot stop it again until re-entered.
-			if ((bool)semafor)
+			if (semafor)
 			{
 				if (!semafor.isOn)
 				{
@@ -193,7 +192,7 @@ public class Tram : MonoBehaviour
 			}
 			// Advance within 1 m horizontally or 2 m in 3D; after the last waypoint the tram jumps
 			// back to the first.
-			if ((double)vector2.magnitude < 1.0 || Vector3.Distance(base.transform.position, waypoints[currentWaypoint].position) < 2f)
+			if (localPos.magnitude < 1 || Vector3.Distance(base.transform.position, waypoints[currentWaypoint].position) < 2f)
 			{
 				currentWaypoint++;
 				if (currentWaypoint >= waypoints.Length)

@@ -61,7 +61,7 @@ public class TrecerePietoni : MonoBehaviour
 		// The walking collider goes off before the limbs turn physical.
 		main_human_collider.enabled = false;
 		SetRagdoll(true);
-		if ((bool)path_script)
+		if (path_script)
 		{
 			// The path mover is optional.
 			path_script.Pause(0f);
@@ -73,14 +73,14 @@ public class TrecerePietoni : MonoBehaviour
 	{
 		// Inverted: ragdoll on means the child bodies are not kinematic.
 		on = !on;
-		Rigidbody[] componentsInChildren = human.GetComponentsInChildren<Rigidbody>();
-		int num = 0;
+		Rigidbody[] rigidbodies = human.GetComponentsInChildren<Rigidbody>();
+		int i = 0;
 		while (true)
 		{
-			if (num < componentsInChildren.Length)
+			if (i < rigidbodies.Length)
 			{
-				componentsInChildren[num].isKinematic = on;
-				num++;
+				rigidbodies[i].isKinematic = on;
+				i++;
 				continue;
 			}
 			break;

@@ -24,7 +24,7 @@ public class TuningPart : MonoBehaviour
 		// The price label is rebuilt on every enable as the whole number followed by the euro
 		// sign.
 		price_val.text = price + " €";
-		if ((bool)paint_texture)
+		if (paint_texture)
 		{
 			// The paint swatch is optional and uses part_id as the color id.
 			paint_texture.color = VehiclePaints.GetColorByID(part_id);

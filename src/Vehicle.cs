@@ -370,12 +370,12 @@ public class Vehicle : MonoBehaviour {
 		{
 			if(vehicleController.vehicleSpeed_Km<1)
 			{
-				int free_spot=-1;
-				for(int i=0;i<human_pos_colliders.Length&&free_spot==-1;i++)
+				int sel_coll=-1;
+				for(int i=0;i<human_pos_colliders.Length&&sel_coll==-1;i++)
 				{
 					if(human_pos_colliders[i].bounds.Contains(current_human.human_pos.position))
 					{
-						free_spot=i;
+						sel_coll=i;
 					}
 				}
 				main.Panel_Tablet.Hide(false);
@@ -390,7 +390,7 @@ public class Vehicle : MonoBehaviour {
 				main.can_show_tablet=false;
 				//--------
 				pass_is_entering=true;
-				current_human.EnterCar(this,free_spot);
+				current_human.EnterCar(this,sel_coll);
 				//--------
 			}
 		}
