@@ -35,7 +35,7 @@ public class FastLoaderLevel : MonoBehaviour {
 			// A destroyed placeholder's children compare equal to null, so they are skipped rather
 			// than swapped.
 			if(c != null && IsAPrefab(c.gameObject.name)){
-				GameObject clone = ((GameObject)Object.Instantiate(mainLoader.prefabs[GetIndexByName(c.gameObject.name)], c.position, c.rotation));
+				GameObject clone = Object.Instantiate(mainLoader.prefabs[GetIndexByName(c.gameObject.name)], c.position, c.rotation);
 				clone.transform.parent = c.parent;
 				clone.transform.localScale = c.localScale;
 				// Keeping the placeholder name stops Unity's "(Clone)" suffix, so the clone still

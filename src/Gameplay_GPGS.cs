@@ -193,10 +193,8 @@ public class Gameplay_GPGS : MonoBehaviour {
                 // Speed is cut to an int, so 57.9 is sent as 57.
                 msg.speed = (int) main_gameplay.vController.vehicleSpeed;
 
-                byte[] bytearr = msg.Serialize();
-
                 // Position goes out unreliably, since a newer one follows within 0.1 s.
-                Prime31.GPGMultiplayer.sendUnreliableRealtimeMessageToAll(bytearr);
+                Prime31.GPGMultiplayer.sendUnreliableRealtimeMessageToAll(msg.Serialize());
 
                 for (int i = 0; i < players_stats.Length; i++)
                 {
@@ -225,10 +223,8 @@ public class Gameplay_GPGS : MonoBehaviour {
         msg.rearlights = m_rearlights;
         msg.money = m_money;
 
-        byte[] bytearr = msg.Serialize();
-
         // Stats go out reliably, because the periodic tick never resends them.
-        Prime31.GPGMultiplayer.sendReliableRealtimeMessageToAll(bytearr);
+        Prime31.GPGMultiplayer.sendReliableRealtimeMessageToAll(msg.Serialize());
     }
 
     bool AlreadyAdded(string s)

@@ -290,8 +290,6 @@ public class MainGameplay : MonoBehaviour
         Level.map += 4;
         Debug.Log("每个场景号加4,作为加载时的索引号");
 
-        string map_name = Level.map.ToString();
-        
         if (Level.multiplayer == 0)
 		{
             AsyncOperation loadLevel = SceneManager.LoadSceneAsync(Level.map, LoadSceneMode.Additive);
@@ -318,8 +316,7 @@ public class MainGameplay : MonoBehaviour
         //Set up players (the taxi and the network players when multiplayer on)
         if (Level.multiplayer == 1)
         {
-            GameObject p = GameObject.Find("MP_Players");
-            multiplayer_gpgs.SetupPlayers(p);
+            multiplayer_gpgs.SetupPlayers(GameObject.Find("MP_Players"));
         }
 
 		if (Level.multiplayer == 0)
@@ -482,8 +479,7 @@ public class MainGameplay : MonoBehaviour
 
         last_update_devicerange_fps = Time.time;
 
-        Transform m  = GameObject.Find("minimap").transform;
-        minimap.SetMinimapTransform(m);
+        minimap.SetMinimapTransform(GameObject.Find("minimap").transform);
 
         InputController.RestartPressed();
         initial_last_update = Time.time;
@@ -2115,8 +2111,7 @@ public class MainGameplay : MonoBehaviour
 	}
     public float GetDistanceToPoint(Transform t)
     {
-        float dist = Vector3.Distance(vehicle.transform.position, t.position);
-        return (dist * 0.0614f);
+        return (Vector3.Distance(vehicle.transform.position, t.position) * 0.0614f);
     }
     void CameraCullDistances(float d_main, float d_buildings, float d_traffic, float d_vegetation, float d_streetobjects, float d_roads)
     {
@@ -2190,11 +2185,11 @@ public class MainGameplay : MonoBehaviour
     {
         Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, true);
         Color[] rpixels = result.GetPixels(0);
-        float incX = (1.0f / (float)source.width) * ((float)source.width / (float)targetWidth);
-        float incY = (1.0f / (float)source.height) * ((float)source.height / (float)targetHeight);
+        float incX = (1.0f / source.width) * ((float)source.width / (float)targetWidth);
+        float incY = (1.0f / source.height) * ((float)source.height / (float)targetHeight);
         for (int px = 0; px < rpixels.Length; px++)
         {
-            rpixels[px] = source.GetPixelBilinear(incX * ((float)px % targetWidth), incY * ((float)Mathf.Floor(px / targetWidth)));
+            rpixels[px] = source.GetPixelBilinear(incX * ((float)px % targetWidth), incY * (Mathf.Floor(px / targetWidth)));
         }
         result.SetPixels(rpixels, 0);
         result.Apply();

@@ -159,8 +159,7 @@ public class MainMenu : MonoBehaviour {
 
         progress_curr_level.text = Level.GetLevel().ToString();
         float dif = Level.GetTotalXP() - 3000 * (Level.GetLevel() - 1);
-        float val = dif / 3000;
-        progress_slider.value = val;
+        progress_slider.value = dif / 3000;
 
 
         mCarplate_label.text = Level.GetLicensePlateText();

@@ -524,8 +524,7 @@ public class MainMenu_Buttons : MonoBehaviour
 			}		
 			else if (advertisment) {
 
-				string url = mainMenu.futureAd.link_app;
-				Application.OpenURL (url);
+				Application.OpenURL (mainMenu.futureAd.link_app);
 				mainMenu.SetPanel(0);
 				PlayerPrefs.SetInt (mainMenu.futureAd.variabila, 100);
 
@@ -544,7 +543,7 @@ public class MainMenu_Buttons : MonoBehaviour
 
 	public void Watch()
 	{
-		SochoSdk.PlayVideo ((Action)FreeGold);
+		SochoSdk.PlayVideo (FreeGold);
 	}
 
 	public void FreeGold(){

@@ -83,8 +83,7 @@ public class MainMenu_GPGS : MonoBehaviour
 		init_msg.veh_cat = Level.GetCategory();
 		init_msg.veh_id = Level.GetVehicle();
 		init_msg.plate_text = Level.GetLicensePlateText();
-		byte[] msg = init_msg.Serialize();
-		GPGMultiplayer.sendReliableRealtimeMessageToAll(msg);
+		GPGMultiplayer.sendReliableRealtimeMessageToAll(init_msg.Serialize());
 		i_am_ready = true;
 		
 		for (int i = 0; i < ui_players.Count; i++)
@@ -126,8 +125,7 @@ public class MainMenu_GPGS : MonoBehaviour
 				{
 					if (ui_players[i].p_id != GPGMultiplayer.getCurrentPlayerParticipantId())
 					{
-						UIPlayer _t = _temp.AddComponent<UIPlayer>();
-						_t.Setup(ui_players[i].p_id, ui_players[i].val_name.text, ui_players[i].veh_cat, ui_players[i].veh_id, ui_players[i].plate_text);
+						_temp.AddComponent<UIPlayer>().Setup(ui_players[i].p_id, ui_players[i].val_name.text, ui_players[i].veh_cat, ui_players[i].veh_id, ui_players[i].plate_text);
 					}
 				}
 				DontDestroyOnLoad (_temp);
@@ -185,8 +183,7 @@ public class MainMenu_GPGS : MonoBehaviour
 						sp_msg.msg_id = MainMenu_GPGS.msg_spawnpoint;
 						sp_msg.spawn = ui_players[i].spawn_pos;
 						
-						byte[] m = sp_msg.Serialize();
-						GPGMultiplayer.sendReliableRealtimeMessage(senderParticipantId, m);
+						GPGMultiplayer.sendReliableRealtimeMessage(senderParticipantId, sp_msg.Serialize());
 					}
 					if (i_msg.from_host == 1)
 					{

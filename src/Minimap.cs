@@ -89,11 +89,10 @@ public class Minimap : MonoBehaviour {
 		Debug.Log(map_transform.childCount);
 		// find closest position of destination compared to map positions
 		foreach (Transform t in map_transform.GetComponentsInChildren<Transform>()) {
-			Transform iterate_target = t;
-			float dist = Vector3.Distance(new Vector3(gps_player.position.x, agent.transform.position.y, gps_player.position.z), iterate_target.position);
+			float dist = Vector3.Distance(new Vector3(gps_player.position.x, agent.transform.position.y, gps_player.position.z), t.position);
 			if (dist < closest) {
 				closest = dist;
-				road_piece_closest = iterate_target;
+				road_piece_closest = t;
 			}
 		}
 		// this is because sometimes the location is set before the map is generated

@@ -116,19 +116,19 @@ public class TouchSteeringWheel : MonoBehaviour {
                 float abs_vSpeed_KMH = main.vController.vehicleSpeed;
                 if ((abs_vSpeed_KMH >= 0) && (abs_vSpeed_KMH < 25))
                 {
-                    main.vController.steer = (float)(-(wheelAngle * 1.0f/ maximumAngle)) * 1f;
+                    main.vController.steer = (-(wheelAngle * 1.0f/ maximumAngle)) * 1f;
                 }
                 else if((abs_vSpeed_KMH >= 25) && (abs_vSpeed_KMH < 50))
                 {
-                    main.vController.steer = (float)(-(wheelAngle * 1.0f / maximumAngle)) * 0.9f;
+                    main.vController.steer = (-(wheelAngle * 1.0f / maximumAngle)) * 0.9f;
                 }
                 else if ((abs_vSpeed_KMH >= 50) && (abs_vSpeed_KMH < 80))
                 {
-                    main.vController.steer = (float)(-(wheelAngle * 1.0f / maximumAngle)) * 0.8f;
+                    main.vController.steer = (-(wheelAngle * 1.0f / maximumAngle)) * 0.8f;
                 }
                 else if (abs_vSpeed_KMH >= 80)
                 {
-                    main.vController.steer = (float)(-(wheelAngle * 1.0f / maximumAngle)) * 0.7f;
+                    main.vController.steer = (-(wheelAngle * 1.0f / maximumAngle)) * 0.7f;
                 }
 
             }

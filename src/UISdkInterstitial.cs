@@ -200,8 +200,7 @@ public class UISdkInterstitial : MonoBehaviour
 
         int one = num / 1000;
         int two = num % 1000;
-        string numStr = "(" + one + "," + two.ToString("000") + ")";
-        return numStr;
+        return "(" + one + "," + two.ToString("000") + ")";
     }
 
     void CheckDot()

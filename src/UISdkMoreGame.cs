@@ -31,7 +31,6 @@ public class UISdkMoreGame : MonoBehaviour
     /// </summary>
     void InitUI()
     {
-        int _length = MoreGames.count;
         InitPage();
     }
 
