@@ -34,27 +34,26 @@ public class ControlInGamplay : MonoBehaviour {
 
     public void tilt()
     {
-        choice(0);
+        choice((int)Level.DrivingMode.TIT);
     }
 
     public void butt()
     {
-        choice(1);
+        choice((int)Level.DrivingMode.BUTT);
     }
 
     public void steer()
     {
-        choice(2);
+        choice((int)Level.DrivingMode.STEER);
     }
 
     public void manual()
     {
-        choice(3);
+        choice((int)Level.DrivingMode.MANUAL);
     }
 
     /// <summary>
-    /// mode is compared with Level.DrivingMode values, so the 0-3 passed by the buttons must equal
-    /// those values. Other values are ignored.
+    /// mode is a Level.DrivingMode value, as the buttons pass it. Other values are ignored.
     /// </summary>
     public void choice(int mode)
     {

@@ -347,7 +347,7 @@ public class InputController : MonoBehaviour {
 		{
 			if(!isDown)
 			{
-				Level.SetDrivingMode(0);
+				Level.SetDrivingMode((int)Level.DrivingMode.TIT);
 				main.DrivingModeSet();
 				
 				clutchPressed = false;
@@ -358,7 +358,7 @@ public class InputController : MonoBehaviour {
 		{
 			if(!isDown)
 			{
-				Level.SetDrivingMode(1);
+				Level.SetDrivingMode((int)Level.DrivingMode.BUTT);
 				main.DrivingModeSet();
 				
 				clutchPressed = false;
@@ -369,7 +369,7 @@ public class InputController : MonoBehaviour {
 		{
 			if(!isDown)
 			{
-				Level.SetDrivingMode(2);
+				Level.SetDrivingMode((int)Level.DrivingMode.STEER);
 				main.DrivingModeSet();
 				
 				clutchPressed = false;
@@ -380,7 +380,7 @@ public class InputController : MonoBehaviour {
 		{
 			if(!isDown)
 			{
-				Level.SetDrivingMode(3);
+				Level.SetDrivingMode((int)Level.DrivingMode.MANUAL);
 				main.DrivingModeSet();
 				
 				clutchPressed = false;

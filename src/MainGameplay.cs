@@ -510,7 +510,7 @@ public class MainGameplay : MonoBehaviour
     {
         if (!controller_connected)
         {
-            if (Level.GetDrivingMode() == 0)
+            if (Level.GetDrivingMode() == (int)Level.DrivingMode.TIT)
             {
                 btn_steer_left.SetActive(false);
                 btn_steer_right.SetActive(false);
@@ -518,7 +518,7 @@ public class MainGameplay : MonoBehaviour
                 btn_clutch.SetActive(false);
                 steering_wheel.swheel_mode = false;
             }
-            else if (Level.GetDrivingMode() == 1)
+            else if (Level.GetDrivingMode() == (int)Level.DrivingMode.BUTT)
             {
                 btn_steer_left.SetActive(true);
                 btn_steer_right.SetActive(true);
@@ -526,7 +526,7 @@ public class MainGameplay : MonoBehaviour
                 btn_clutch.SetActive(false);
                 steering_wheel.swheel_mode = false;
             }
-            else if (Level.GetDrivingMode() == 2)
+            else if (Level.GetDrivingMode() == (int)Level.DrivingMode.STEER)
             {
                 btn_steer_left.SetActive(false);
                 btn_steer_right.SetActive(false);
@@ -542,7 +542,7 @@ public class MainGameplay : MonoBehaviour
                     last_update_swheel = Time.time;
                 }
             }
-            else if (Level.GetDrivingMode() == 3)
+            else if (Level.GetDrivingMode() == (int)Level.DrivingMode.MANUAL)
             {
                 btn_steer_left.SetActive(false);
                 btn_steer_right.SetActive(false);
@@ -579,7 +579,7 @@ public class MainGameplay : MonoBehaviour
         }
 
         //Gearbox
-        if (Level.GetDrivingMode() == 3)
+        if (Level.GetDrivingMode() == (int)Level.DrivingMode.MANUAL)
         {
             manual_gearbox.SetActive(false);
             automatic_gearbox.SetActive(false);
@@ -632,7 +632,7 @@ public class MainGameplay : MonoBehaviour
                 Panel_Right.Hide(false);
             }
             SetGUISteering();
-            if (Level.GetDrivingMode() == 2)
+            if (Level.GetDrivingMode() == (int)Level.DrivingMode.STEER)
             {
                 if(on){ steering_wheel.visible = true; }else{ steering_wheel.visible = false; }
             }
@@ -845,7 +845,7 @@ public class MainGameplay : MonoBehaviour
 
             if (!fwgearset && Time.time - last_update_fwgear > 0.1f && Level.GetSetDrivingPopup() == 1)
             {
-                if (Level.GetGear() == 1 && Level.GetDrivingMode() != 3)
+                if (Level.GetGear() == 1 && Level.GetDrivingMode() != (int)Level.DrivingMode.MANUAL)
                 {
                     AutoGearSwitch(1);
                 }
@@ -862,7 +862,7 @@ public class MainGameplay : MonoBehaviour
             //Hack for setting up the visibility of swheel (i wanted here it to be centered in the swheel mode)
             if (!swheel_set && Time.time - last_update_swheel > 2f)
             {
-                if (Level.GetDrivingMode() == 2)
+                if (Level.GetDrivingMode() == (int)Level.DrivingMode.STEER)
                 {
                     steering_wheel.visible = true;
                     steering_wheel.swheel_mode = true;

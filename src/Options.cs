@@ -17,25 +17,25 @@ public class Options : MonoBehaviour {
 	void Start() {
 		// Modes are 0 tilt, 1 buttons, 2 wheel, 3 real; exactly one steering object is shown.
 		// Other values leave the scene as it is.
-		if (Level.GetDrivingMode() == 0) {
+		if (Level.GetDrivingMode() == (int)Level.DrivingMode.TIT) {
 			steering_tilt.SetActive(true);
 			steering_buttons.SetActive(false);
 			steering_wheel.SetActive(false);
 			steering_real.SetActive(false);
 		}
-		else if (Level.GetDrivingMode() == 1) {
+		else if (Level.GetDrivingMode() == (int)Level.DrivingMode.BUTT) {
 			steering_tilt.SetActive(false);
 			steering_buttons.SetActive(true);
 			steering_wheel.SetActive(false);
 			steering_real.SetActive(false);
 		}
-		else if (Level.GetDrivingMode() == 2) {
+		else if (Level.GetDrivingMode() == (int)Level.DrivingMode.STEER) {
 			steering_tilt.SetActive(false);
 			steering_buttons.SetActive(false);
 			steering_wheel.SetActive(true);
 			steering_real.SetActive(false);
 		}
-		else if (Level.GetDrivingMode() == 3) {
+		else if (Level.GetDrivingMode() == (int)Level.DrivingMode.MANUAL) {
 			steering_tilt.SetActive(false);
 			steering_buttons.SetActive(false);
 			steering_wheel.SetActive(false);
@@ -87,66 +87,66 @@ public class Options : MonoBehaviour {
 	public void ChangeSteering(bool right) {
 		if (right) {
 			// Buttons
-			if (Level.GetDrivingMode() == 0) {
+			if (Level.GetDrivingMode() == (int)Level.DrivingMode.TIT) {
 				steering_tilt.SetActive(false);
 				steering_buttons.SetActive(true);
 				steering_wheel.SetActive(false);
 				steering_real.SetActive(false);
-				Level.SetDrivingMode(1);
+				Level.SetDrivingMode((int)Level.DrivingMode.BUTT);
 			}
 			// Wheel
-			else if (Level.GetDrivingMode() == 1) {
+			else if (Level.GetDrivingMode() == (int)Level.DrivingMode.BUTT) {
 				steering_tilt.SetActive(false);
 				steering_buttons.SetActive(false);
 				steering_wheel.SetActive(true);
 				steering_real.SetActive(false);
-				Level.SetDrivingMode(2);
+				Level.SetDrivingMode((int)Level.DrivingMode.STEER);
 			}
 			// Real steering wheel
-			else if (Level.GetDrivingMode() == 2) {
+			else if (Level.GetDrivingMode() == (int)Level.DrivingMode.STEER) {
 				steering_tilt.SetActive(false);
 				steering_buttons.SetActive(false);
 				steering_wheel.SetActive(false);
 				steering_real.SetActive(true);
-				Level.SetDrivingMode(3);
+				Level.SetDrivingMode((int)Level.DrivingMode.MANUAL);
 			}
 			// Tilt
-			else if (Level.GetDrivingMode() == 3) {
+			else if (Level.GetDrivingMode() == (int)Level.DrivingMode.MANUAL) {
 				steering_tilt.SetActive(true);
 				steering_buttons.SetActive(false);
 				steering_wheel.SetActive(false);
 				steering_real.SetActive(false);
-				Level.SetDrivingMode(0);
+				Level.SetDrivingMode((int)Level.DrivingMode.TIT);
 			}
 		}
 		else { // left
-			if (Level.GetDrivingMode() == 0) {
+			if (Level.GetDrivingMode() == (int)Level.DrivingMode.TIT) {
 				steering_tilt.SetActive(false);
 				steering_buttons.SetActive(false);
 				steering_wheel.SetActive(false);
 				steering_real.SetActive(true);
-				Level.SetDrivingMode(3);
+				Level.SetDrivingMode((int)Level.DrivingMode.MANUAL);
 			}
-			else if (Level.GetDrivingMode() == 1) {
+			else if (Level.GetDrivingMode() == (int)Level.DrivingMode.BUTT) {
 				steering_tilt.SetActive(true);
 				steering_buttons.SetActive(false);
 				steering_wheel.SetActive(false);
 				steering_real.SetActive(false);
-				Level.SetDrivingMode(0);
+				Level.SetDrivingMode((int)Level.DrivingMode.TIT);
 			}
-			else if (Level.GetDrivingMode() == 2) {
+			else if (Level.GetDrivingMode() == (int)Level.DrivingMode.STEER) {
 				steering_tilt.SetActive(false);
 				steering_buttons.SetActive(true);
 				steering_wheel.SetActive(false);
 				steering_real.SetActive(false);
-				Level.SetDrivingMode(1);
+				Level.SetDrivingMode((int)Level.DrivingMode.BUTT);
 			}
-			else if (Level.GetDrivingMode() == 3) {
+			else if (Level.GetDrivingMode() == (int)Level.DrivingMode.MANUAL) {
 				steering_tilt.SetActive(false);
 				steering_buttons.SetActive(false);
 				steering_wheel.SetActive(true);
 				steering_real.SetActive(false);
-				Level.SetDrivingMode(2);
+				Level.SetDrivingMode((int)Level.DrivingMode.STEER);
 			}
 		}
 	}

@@ -25,7 +25,7 @@ public class TouchSteeringWheel : MonoBehaviour {
 
     void Start ()
     { 
-        if (Level.GetDrivingMode() == 2)
+        if (Level.GetDrivingMode() == (int)Level.DrivingMode.STEER)
         {
             swheel_mode = true;
         }

@@ -49,7 +49,7 @@ public class VehicleController : CarController
     {
 		drivingMode = Level.GetDrivingMode ();
 
-        if (drivingMode == 1)
+        if (drivingMode == (int)Level.DrivingMode.BUTT)
         {
 			steerTime = 2.0f;
         }
@@ -82,7 +82,7 @@ public class VehicleController : CarController
             manual = false;
         }
 
-		if (Level.GetDrivingMode() == 3)
+		if (Level.GetDrivingMode() == (int)Level.DrivingMode.MANUAL)
         {
             manual = true;
             realmode = true;
@@ -98,7 +98,7 @@ public class VehicleController : CarController
     {
         clutchInput = 0f;
 
-        if (Level.GetDrivingMode() == 3)
+        if (Level.GetDrivingMode() == (int)Level.DrivingMode.MANUAL)
         {
             clutchInput = clutch;
         }
@@ -118,7 +118,7 @@ public class VehicleController : CarController
         {
             steerInput = (Input.GetAxis("Horizontal") * 0.5f);
         }
-        else if (drivingMode == 0 || drivingMode == 3)
+        else if (drivingMode == (int)Level.DrivingMode.TIT || drivingMode == (int)Level.DrivingMode.MANUAL)
         {
             steerInput = Input.acceleration.x * steerSensitivity * _speedratio;
         } else {
