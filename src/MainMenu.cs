@@ -184,7 +184,7 @@ public class MainMenu : MonoBehaviour {
         if (Level.GetRemoveAds() == 0 && !controller_connected)
         {
             AdMobAndroid.createBanner("YOUR_ADMOB_BANNER_ID", AdMobAndroidAd.smartBanner, AdMobAdPlacement.BottomCenter);
-            Heyzap.HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", 0);
+            Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
         }
 	  
 		DoAchievements();

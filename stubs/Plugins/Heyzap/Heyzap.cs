@@ -5,7 +5,7 @@ namespace Heyzap
 {
 	public static class HeyzapAds
 	{
-		public static void start(string publisherId, int options) {}
+		public static void Start(string publisherId, int options) {}
 	}
 
 	public static class HZIncentivizedAd
