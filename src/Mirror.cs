@@ -13,10 +13,10 @@ public class Mirror : MonoBehaviour {
 		// Renderer.material gives this object its own material instance, so other renderers are
 		// untouched.
 		if (on) {
-			base.GetComponent<Renderer>().material.mainTexture = interior;
+			GetComponent<Renderer>().material.mainTexture = interior;
 		}
 		else {
-			base.GetComponent<Renderer>().material.mainTexture = exterior;
+			GetComponent<Renderer>().material.mainTexture = exterior;
 		}
 	}
 }

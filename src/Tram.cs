@@ -146,7 +146,7 @@ public class Tram : MonoBehaviour
 		// Steering is held off for the first second after Start.
 		if (!avoidObs && Time.time - last_update_init > 1f)
 		{
-			base.transform.Rotate(0f, inputSteer, 0f);
+			transform.Rotate(0f, inputSteer, 0f);
 		}
 		if (!obstacle)
 		{
@@ -162,7 +162,7 @@ public class Tram : MonoBehaviour
 		if (waypoints != null && currentWaypoint < waypoints.Length)
 		{
 			// The waypoint is taken at the tram's own height, so slopes do not affect steering.
-			localPos = base.transform.InverseTransformPoint(waypoints[currentWaypoint].position.x, base.transform.position.y, waypoints[currentWaypoint].position.z);
+			localPos = transform.InverseTransformPoint(waypoints[currentWaypoint].position.x, transform.position.y, waypoints[currentWaypoint].position.z);
 			// The sideways share of the direction times 5 gives at most 5 degrees of turn per
 			// step.
 			inputSteer = localPos.x / localPos.magnitude * 5f;
@@ -179,7 +179,7 @@ public class Tram : MonoBehaviour
 				{
 					inputTorque = 1f;
 					semafor = null;
-					base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y + 0.3f, base.transform.position.z);
+					transform.position = new Vector3(transform.position.x, transform.position.y + 0.3f, transform.position.z);
 				}
 			}
 			else if (obstacle)
@@ -192,12 +192,12 @@ public class Tram : MonoBehaviour
 			}
 			// Advance within 1 m horizontally or 2 m in 3D; after the last waypoint the tram jumps
 			// back to the first.
-			if (localPos.magnitude < 1 || Vector3.Distance(base.transform.position, waypoints[currentWaypoint].position) < 2f)
+			if (localPos.magnitude < 1 || Vector3.Distance(transform.position, waypoints[currentWaypoint].position) < 2f)
 			{
 				currentWaypoint++;
 				if (currentWaypoint >= waypoints.Length)
 				{
-					base.transform.position = waypoints[0].position;
+					transform.position = waypoints[0].position;
 					currentWaypoint = 0;
 				}
 			}
